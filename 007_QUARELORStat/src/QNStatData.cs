@@ -1,0 +1,199 @@
+using System.Runtime.CompilerServices;
+using RG.Basics;
+using QUARELOR.Basics;
+using QUARELOR.DataMiner;
+using QUARELOR.Stat;
+using RG.XMLDB;
+
+namespace QUARELOR.Stat
+{
+	public class QNStatData : Rslt
+	{
+		public QNStatData(XMLDB p_xDB)
+		{
+			string[] s_array = new string[0];
+			this.m_xDB = p_xDB;
+			this.m_Attrs = new RsltTable(s_array);
+			this.m_AddAttrs = new RsltTable(s_array);
+			// Starts empty; the first added attributes switch the status to OK.
+			base.setRsltStat(RsltStatVal.isEmpty);
+		}
+
+		public void addAddAttrs(string[] p_AddAttrs)
+		{
+			this.m_AddAttrs.Add(p_AddAttrs);
+		}
+
+		public void addAttrs(string[] p_Attrs)
+		{
+			bool flag = this.m_ResStat == RsltStatVal.isEmpty;
+			if (flag)
+			{
+				base.setOK();
+			}
+			this.m_Attrs.Add(p_Attrs);
+		}
+
+		public void addAttrs(RsltTable p_Attrs)
+		{
+			bool flag = this.m_ResStat == RsltStatVal.isEmpty;
+			if (flag)
+			{
+				base.setOK();
+			}
+			bool flag2 = base.checkRslt(p_Attrs);
+			if (flag2)
+			{
+				// A table with no columns adopts the incoming table as is; otherwise the incoming
+				// rows are merged.
+				bool flag3 = this.m_Attrs.m_ColNames.Length == 0;
+				if (flag3)
+				{
+					this.m_Attrs = p_Attrs;
+				}
+				else
+				{
+					this.m_Attrs.merge(p_Attrs);
+				}
+			}
+		}
+
+		public void getAttrsFor(ref string p_UID)
+		{
+			this.getAttrFor(p_UID);
+		}
+
+		public void getAttrsForAll(SetList p_UIDList)
+		{
+			bool flag = p_UIDList.Count > 0;
+			if (flag)
+			{
+				this.getAttrForList(p_UIDList);
+			}
+		}
+
+		public Rslt getAttrFor(string p_UID)
+		{
+			Rslt rslt = new Rslt(true);
+			RsltString rsltString = new RsltString();
+			int num3 = this.m_Attrs.m_ColNames.Length;
+			base.setOK();
+			string[] s_Attrs = new string[num3];
+			// Column 0 always holds the record identifier, so the table needs at least one column;
+			// attribute lookups start at column 1.
+			s_Attrs[0] = p_UID;
+			int num;
+			for (num = 1; num < num3; num++)
+			{
+				rsltString = this.m_xDB.getAttrValFromHtml(p_UID, this.m_Attrs.m_ColNames[num]);
+				bool flag4 = rslt.emptyIsOK(rsltString);
+				if (flag4)
+				{
+					s_Attrs[num] = rsltString.theString;
+				}
+				else
+				{
+					// A failed lookup ends the loop, yet the row is still added below, with the
+					// remaining cells left null.
+					num = num3;
+				}
+			}
+			this.m_Attrs.Add(s_Attrs);
+			this.m_Attrs.emptyIsOK(rslt);
+			bool flag3 = !base.emptyIsOK(rslt);
+			if (flag3)
+			{
+				rslt.addRsltAddInfo("QNStatData.getAttrFor(..) failed.");
+			}
+			return rslt;
+		}
+
+		private void getAttrForList(SetList p_UIDLst)
+		{
+			int num2 = p_UIDLst.Count;
+			int num;
+			for (num = 0; num < num2; num++)
+			{
+				// Processing stops at the first record whose lookup fails; rows already added stay
+				// in the table.
+				Rslt attrFor = this.getAttrFor(p_UIDLst[num]);
+				bool flag3 = attrFor.notOK();
+				if (flag3)
+				{
+					num = num2;
+				}
+			}
+		}
+
+		public string getLastRecAttr(int p_Pos)
+		{
+			// Needs at least one row; with three rows this reads row 2.
+			int num = this.m_Attrs.Count - 1;
+			string[] s_RecAttrs = this.m_Attrs[num];
+			string result = s_RecAttrs[p_Pos];
+			return result;
+		}
+
+		public int getPosOf(ref string p_AttrName)
+		{
+			// Stays -1 when no column name matches; the first match wins.
+			int num2 = -1;
+			int num3 = this.m_Attrs.m_ColNames.Length;
+			int num;
+			for (num = 0; num < num3; num++)
+			{
+				bool flag = this.m_Attrs.m_ColNames[num] == p_AttrName;
+				if (flag)
+				{
+					num2 = num;
+					num = num3;
+				}
+			}
+			return num2;
+		}
+
+		public override bool isOK()
+		{
+			bool result = true;
+			// An empty holder counts as OK, so nothing gathered yet is not a failure.
+			bool flag = this.m_ResStat != RsltStatVal.isEmpty;
+			if (flag)
+			{
+				result = base.isOK();
+			}
+			return result;
+		}
+
+		public void setUpAttrs(string[] p_Attrs)
+		{
+			this.m_Attrs = new RsltTable(p_Attrs);
+		}
+
+		public RsltTable theAddAttrs
+		{
+			get
+			{
+				return this.m_AddAttrs;
+			}
+		}
+		public RsltTable theAttrs
+		{
+			get
+			{
+				return this.m_Attrs;
+			}
+		}
+
+		public void createAddAttrs(string[] p_Headers)
+		{
+			this.m_AddAttrs = new RsltTable(p_Headers);
+		}
+
+		private RsltTable m_Attrs;
+
+		private RsltTable m_AddAttrs;
+
+		private XMLDB m_xDB;
+
+	}
+}
