@@ -3,7 +3,6 @@ namespace QUARELOR.Basics {
   using System.Xml;
   using System.Windows.Forms;
   using RG.Basics;
-  using RG.UIDClient;
 
   /// <summary>
   /// Base for all list entries: a UID and a title, both never null after construction unless set to

@@ -9,7 +9,11 @@ namespace QUARELOR.Basics{
 	public enum AppStat {
 		OK		= 0,
 		Proc	= 1,
-		Error	= 2
+		Error	= 2,
+		// the same states under the names the programs read
+		status	= OK,		processing	= Proc,		error	= Error,
+		isOK	= OK,		isBusy		= Proc,		isErr	= Error,
+		Wait	= Proc
 	}//end: enum AppStat
 
 	/// <summary>

@@ -198,7 +198,7 @@ namespace QUARELOR.Basics
 			AssemblyCopyrightAttribute vAssyCopyr=(AssemblyCopyrightAttribute)vAtts[0];
 			vRslt=vRslt+"\n"+vAssyCopyr.Copyright;
 			
-			vRslt=vRslt+"\n\n"+m_QNphrase.lblaQUANOLIOProd;
+			vRslt=vRslt+"\n\n"+m_QNphrase.lblaQANProd;
 			vRslt=vRslt+"\n"+m_QNphrase.lblQANURL;
 
 			return vRslt;

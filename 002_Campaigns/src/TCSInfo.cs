@@ -1,4 +1,4 @@
-using RG.XmlDB;
+using RG.XMLDB;
 using QUARELOR.DataMiner;
 using RG.Basics;
 using System.Windows.Forms;

@@ -417,7 +417,7 @@ namespace QUARELOR.DataMiner
             // Both wrappers are built before the load result is checked, so the document element
             // is read even when loading failed.
             RsltXMLDoc      aRsltXMLDoc = new RsltXMLDoc( p_FileName );
-            RsltXMLNode     aDocElement = new RsltXMLNode( aRsltXMLDoc.m_xDoc.DocumentElement ); 
+            RsltXMLNode     aDocElement = aRsltXMLDoc.m_xDoc.DocumentElement; 
             string          aDocName;
             string          aDocUID;
 
@@ -471,7 +471,7 @@ namespace QUARELOR.DataMiner
         {
             Rslt            aRsltString;
             RsltString      aRslt   = new RsltString( "" );
-            RsltXMLNode     aDocElem = new RsltXMLNode(p_CmpgnNode.m_xDoc.DocumentElement);
+            RsltXMLNode     aDocElem = p_CmpgnNode.m_xDoc.DocumentElement;
             string          rCmpgnUID;
             XMLDBNode       aDBNode;
             XmlNodeList     mergSection;   

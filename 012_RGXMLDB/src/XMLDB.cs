@@ -3,7 +3,6 @@ using System.Xml;
 using System.IO;
 
 using RG.Basics;
-using RG.Communic.UIDService;
 using RG.SQL;
 
 

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Specialized;
 
 using RG.Basics;
-using RG.Communic.UIDService;
 using RG.SQL;
 
 namespace RG.XMLDB

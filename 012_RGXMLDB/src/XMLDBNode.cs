@@ -3,7 +3,7 @@ namespace RG.XMLDB
   //  Class used to represent a node in XMLDocument. It contains access functionality for the DB. 
   public class XMLDBNode : RG.Basics.RsltXMLNode 
     {
-    private XMLDB.XMLDBbasics m_xDB;
+    private XMLDBbasics m_xDB;
     public string m_UID;
 
     public RG.Basics.RsltString addLock()
@@ -223,7 +223,7 @@ namespace RG.XMLDB
         { addRsltAddInfo("'RG.XMLDB.XMLDBNode.createDocType(..)' failed."); }
       }
 
-    public XMLDBNode(XMLDB.XMLDBbasics p_xDB, ref string p_UID)
+    public XMLDBNode(XMLDBbasics p_xDB, ref string p_UID)
       : base() 
       {
       m_xDB = p_xDB;

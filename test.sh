@@ -1,0 +1,15 @@
+#!/usr/bin/env bash
+# Installs what is missing, builds the suite and runs all tests under Mono.
+set -euo pipefail
+cd "$(dirname "$0")"
+need=()
+command -v mono >/dev/null || need+=(mono-devel libmono-system-windows-forms4.0-cil)
+command -v xvfb-run >/dev/null || need+=(xvfb xauth)
+if [ ${#need[@]} -gt 0 ]; then
+  apt-get update -qq
+  DEBIAN_FRONTEND=noninteractive apt-get install -y -qq "${need[@]}" >/dev/null
+fi
+dotnet build QUARELOR.slnx -nologo -v q
+export MONO_IOMAP=all
+cd tests/bin/Debug
+xvfb-run -a mono ~/.nuget/packages/xunit.runner.console/2.9.3/tools/net472/xunit.console.exe Tests.dll
