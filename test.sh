@@ -1,5 +1,6 @@
 #!/usr/bin/env bash
-# Installs what is missing, builds the suite and runs all tests under Mono.
+# Installs what is missing, builds the suite, starts MariaDB and the UID stand-in (services.sh)
+# and runs all tests under Mono; stops what it started.
 set -euo pipefail
 cd "$(dirname "$0")"
 need=()
@@ -10,6 +11,8 @@ if [ ${#need[@]} -gt 0 ]; then
   DEBIAN_FRONTEND=noninteractive apt-get install -y -qq "${need[@]}" >/dev/null
 fi
 dotnet build QUARELOR.slnx -nologo -v q
+bash services.sh
+trap 'bash services.sh stop' EXIT
 export MONO_IOMAP=all
 cd tests/bin/Debug
 xvfb-run -a mono ~/.nuget/packages/xunit.runner.console/2.9.3/tools/net472/xunit.console.exe Tests.dll

@@ -1,0 +1,13 @@
+#!/usr/bin/env bash
+# Starts one program of the suite with what it needs: bash start.sh CollabMgr|ProbTrk [args]
+# Builds when needed, starts the services (services.sh) and runs the program under Mono on the
+# display in DISPLAY, with its output folder (which holds the config) as working directory.
+set -euo pipefail
+cd "$(dirname "$0")"
+prog=$1; shift
+dir=$(ls -d 0*_QUARELOR$prog)
+command -v mono >/dev/null || { apt-get update -qq; DEBIAN_FRONTEND=noninteractive apt-get install -y -qq mono-devel libmono-system-windows-forms4.0-cil >/dev/null; }
+[ -f $dir/bin/Debug/QUARELOR.$prog.exe ] || dotnet build QUARELOR.slnx -nologo -v q
+bash services.sh
+cd $dir/bin/Debug
+MONO_IOMAP=all exec mono QUARELOR.$prog.exe "$@"
