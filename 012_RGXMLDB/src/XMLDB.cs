@@ -286,7 +286,7 @@ namespace RG.XMLDB
 		{
 			RsltString	retVal;
 			RsltString aRsltStr = new RsltString(p_UID);	
-			retVal	=  getTopNode((string) aRsltStr);
+			retVal	=  getTopNode(ref aRsltStr);
 			
 			if (retVal.notOK() == true)
 			{
@@ -547,15 +547,8 @@ namespace RG.XMLDB
 			if (retVal.isOK() == true)
 			{
 				aUIDstr = retVal.theString;
-				// The file record is written only after a successful document import. It reports
-				// its outcome through this object's own status, which is then copied into the
-				// result.
-				writeFileInfo(ref aUIDstr, ref p_XMLfile);
-
-				if (notOK() == true)
-				{
-					retVal.setRsltStat(this);
-				}
+				// The file record is written only after a successful document import.
+				retVal.checkRslt(writeFileInfo(ref aUIDstr, ref p_XMLfile));
 			}
 	
 			if (retVal.notOK() == true)
@@ -778,10 +771,7 @@ namespace RG.XMLDB
 		public Rslt setAttrVal(string p_NodeUID, string p_AttrName, string p_Value)
 		{
 			Rslt retVal = new Rslt(true);
-			// The write reports through this object's status, which is then copied into the
-			// result.
-			writeAttrNode2DB(ref p_NodeUID, ref p_AttrName, ref p_Value);
-			retVal.checkRslt(this);
+			retVal.checkRslt(writeAttrNode2DB(ref p_NodeUID, ref p_AttrName, ref p_Value));
 			return retVal;
 		}
 
@@ -838,10 +828,7 @@ namespace RG.XMLDB
 			}
 			else
 			{
-				writeSubNodes(ref p_aNode.m_xNode, ref uID);
-				// The recursive write reports through this object's status, which becomes the
-				// returned status.
-				retVal.setRsltStat(this);
+				retVal.setRsltStat(writeSubNodes(ref p_aNode.m_xNode, ref uID));
 			}
 
 			return retVal;

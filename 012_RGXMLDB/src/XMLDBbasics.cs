@@ -1174,9 +1174,9 @@ namespace RG.XMLDB {
           wRslt = getTopNode(ref p_tNodeElem, ref wParentUID);
         } else {
           wParentName = getNodeName((string)p_UID);
-          // This looks only at the root node's name. If that name equals the passed type, the
-          // result is isEmpty; otherwise the root UID is returned.
-          if (wParentName.theString == p_tNodeElem.theString) {
+          // This looks only at the root node's name. If that name differs from the passed type,
+          // the result is isEmpty; otherwise the root UID is returned.
+          if (wParentName.theString != p_tNodeElem.theString) {
             /* Not found as opposite to empty or error. */
             wRslt = new RsltString();
             wRslt.setRsltStat(RsltStatVal.isEmpty, "");            

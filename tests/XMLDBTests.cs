@@ -1,0 +1,94 @@
+using System.IO;
+using System.Linq;
+using QUARELOR.Basics;
+using RG.Basics;
+using RG.UniqueID;
+using RG.XMLDB;
+using Xunit;
+
+namespace Tests
+{
+    public class XMLDBTests : IClassFixture<Env>
+    {
+        readonly Env m_Env;
+        public XMLDBTests(Env env) { m_Env = env; }
+
+        [Fact]
+        public void StoredDocumentReadsBackWithAttributesTextAndOrder()
+        {
+            string uid = m_Env.Store("<TCSet Title=\"Set &amp; one\"><Desc>text</Desc><TCCol><RefTC RefUID=\"1\"/><RefTC RefUID=\"2\"/><RefTC RefUID=\"3\"/></TCCol></TCSet>");
+            XMLDBNode n = m_Env.XDB.getXMLsubTree(ref uid);
+            Assert.True(n.isOK());
+            Assert.Equal("Set & one", n.m_xDoc.DocumentElement.GetAttribute("Title"));
+            Assert.Equal(uid, n.m_xDoc.DocumentElement.GetAttribute("UID"));
+            Assert.Equal("text", n.m_xDoc.SelectSingleNode("/TCSet/Desc").InnerText);
+            var refs = n.m_xDoc.SelectNodes("//RefTC").Cast<System.Xml.XmlElement>().Select(e => e.GetAttribute("RefUID"));
+            Assert.Equal(new[] { "1", "2", "3" }, refs);
+        }
+
+        [Fact]
+        public void NodesByTypeAndAttributeAndTheirTopNodes()
+        {
+            string pr = m_Env.Store("<ProbReport Title=\"a\"><RefTCEx RefUID=\"77\" Title=\"x\"/></ProbReport>");
+            m_Env.Store("<Fix Title=\"b\"><RefProbRep RefUID=\"77\" Title=\"x\"/></Fix>");
+            Assert.Equal(2, m_Env.XDB.getNodes("RefTCEx").Count + m_Env.XDB.getNodes("RefProbRep").Count);
+            var attrs = new Rslt2DArray(2);
+            attrs.Add(new[] { "RefUID", "77" });
+            SetList found = m_Env.XDB.getNodesByAttr("RefTCEx", attrs);
+            Assert.Single(found);
+            SetList tops = m_Env.XDB.getTopNodesByAttr("ProbReport", "RefTCEx", attrs);
+            Assert.Equal(new[] { pr }, tops.ToArray());
+            Assert.True(m_Env.XDB.getTopNode("Fix", found[0]).notOK());
+            Assert.Equal(pr, m_Env.XDB.getTopNode(found[0]).theString);
+        }
+
+        [Fact]
+        public void SetAttrValChangesStoredValue()
+        {
+            string uid = m_Env.Store("<Fix FixStat=\"as\"/>");
+            Assert.True(m_Env.XDB.setAttrVal(uid, "FixStat", "fx").isOK());
+            Assert.Equal("fx", m_Env.XDB.getAttrVal(uid, "FixStat").theString);
+        }
+
+        [Fact]
+        public void SavedFileComesBackByteForByte()
+        {
+            string src = Path.GetFullPath("blob.bin"), dst = Path.GetFullPath("blob.out");
+            byte[] data = { 0, 1, 2, 255, 10, 13 };
+            File.WriteAllBytes(src, data);
+            string parent = m_Env.Store("<Doc/>");
+            RsltString saved = m_Env.XDB.saveFile("", ref parent, ref src);
+            Assert.True(saved.isOK());
+            Assert.True(m_Env.XDB.retrieveFile(saved.theString, ref dst).isOK());
+            Assert.Equal(data, File.ReadAllBytes(dst));
+        }
+
+        [Fact]
+        public void UserListByRolesHonoursMaximum()
+        {
+            m_Env.Sql("INSERT INTO UserRoles (Name, Role) VALUES ('carl','sp'),('anna','dev'),('bert','sp'),('dora','tst')");
+            var srv = new QNDBSrvc(m_Env.DB);
+            RsltTable all = srv.getUserLst(new[] { "sp", "dev" });
+            Assert.Equal(new[] { "anna", "bert", "carl" }, Enumerable.Range(0, all.getRowNum()).Select(i => (string)all.getCell(0, i)));
+            Assert.Equal(2, srv.getUserLst(new[] { "sp", "dev" }, 2).getRowNum());
+        }
+
+        [Fact]
+        public void PresetsReadConfigAndTheStandInGrantsNoLicence()
+        {
+            Assert.Equal("tester", m_Env.Presets.m_Author);
+            Assert.Contains(m_Env.Presets.m_FixStatLst.Cast<DatLstEntry>(), e => e.val == "rt");
+            Assert.Equal(0, m_Env.Presets.m_LicCount);
+        }
+
+        [Fact]
+        public void UIDsAreDistinctDigits()
+        {
+            var c = new UIDClient(m_Env.Presets.m_UIDsrvLoc);
+            Assert.True(c.isOK());
+            string a = c.getUID().theString, b = c.getUID().theString;
+            Assert.Matches("^[1-9][0-9]+$", a);
+            Assert.NotEqual(a, b);
+        }
+    }
+}
