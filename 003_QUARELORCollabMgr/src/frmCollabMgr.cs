@@ -435,7 +435,7 @@ namespace QUARELOR.CollabMgr
 		/// </summary>
 		private SetList getDocLst(ref System.Xml.XmlDocument p_XDoc) {
 			SetList docList = new SetList();
-			//
+			docList.setOK();
 			RsltString res;
 			RsltXMLNode rElem;
 			int i, imax, ii, iimax;

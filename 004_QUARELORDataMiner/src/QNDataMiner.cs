@@ -456,9 +456,9 @@ namespace QUARELOR.DataMiner
                     if ( aCanI )
                     {
                         aRslt       = m_xDB.importXML( ref aRsltXMLDoc.m_xDoc );
-                        // The store's result status is kept, but its text is always replaced by
-                        // the imported message, even if importXML reported an error.
-                        aRslt.theString = m_QNphrase.msgDocImpd;
+                        // The text is replaced by the imported message only when the store
+                        // reports OK, so a failed import keeps its error status.
+                        if ( aRslt.isOK() ) aRslt.theString = m_QNphrase.msgDocImpd;
                     }
                 }
             }

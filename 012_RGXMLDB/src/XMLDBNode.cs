@@ -233,11 +233,13 @@ namespace RG.XMLDB
       RG.Basics.RsltTable xResult = m_xDB.getNodeAsTable(p_UID);
       // An empty result is handled like a failure: the node still gets initialised, under the name
       // "InErrorDummy", so the object is usable and carries the status.
-      if (xResult.notOKorEmpty() == true)
+      if (xResult.notOKorEmpty() == true || xResult.getRowNum() < 1)
       {
       var sENodeName = "InErrorDummy";
       base.init(ref sENodeName);
       setRsltStat(xResult);
+      if (isOK() == true)
+        { setRsltStat(RG.Basics.RsltStatVal.isEmpty, "No node " + p_UID + "."); }
       }
       else
       {

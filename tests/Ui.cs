@@ -1,0 +1,83 @@
+using System;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using Xunit;
+
+namespace Tests
+{
+    /// <summary>Reflection access to a form's own members, and a person's part in modal dialogs.</summary>
+    public static class Ui
+    {
+        const BindingFlags Any = BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public;
+
+        public static T Get<T>(object o, string field)
+        {
+            return (T)o.GetType().GetField(field, Any).GetValue(o);
+        }
+
+        public static void Set(object o, string field, object value)
+        {
+            o.GetType().GetField(field, Any).SetValue(o, value);
+        }
+
+        public static object Call(object o, string method, params object[] args)
+        {
+            MethodInfo m = o.GetType().GetMethods(Any).First(x => x.Name == method && x.GetParameters().Length == args.Length);
+            return m.Invoke(o, args);
+        }
+
+        /// <summary>Runs <paramref name="act"/> while a timer answers each dialog that opens: the
+        /// first open form for which <paramref name="answer"/> returns true is handled.</summary>
+        public static void WithAnswers(Action act, Func<Form, bool> answer)
+        {
+            var t = new Timer { Interval = 200 };
+            bool busy = false;
+            DateTime end = DateTime.Now.AddSeconds(60);
+            t.Tick += (s, e) =>
+            {
+                if (busy) return;
+                if (DateTime.Now > end)
+                {
+                    // nobody answers: close every dialog so the test fails instead of hanging
+                    foreach (Form f in Application.OpenForms.Cast<Form>().ToArray())
+                        if (f.Modal) f.DialogResult = DialogResult.Cancel;
+                    return;
+                }
+                busy = true;
+                try
+                {
+                    foreach (Form f in Application.OpenForms.Cast<Form>().ToArray())
+                        if (f.Visible && answer(f)) break;
+                }
+                finally { busy = false; }
+            };
+            t.Start();
+            try { act(); } finally { t.Stop(); t.Dispose(); }
+        }
+
+        /// <summary>Accepts a folder dialog, which shows the path it was given.</summary>
+        public static bool AcceptFolder(Form f)
+        {
+            return f.GetType().Name == "DialogForm" && Press(f, "OK");
+        }
+
+        /// <summary>Presses the named button of a message box or dialog.</summary>
+        public static bool Press(Form f, string text)
+        {
+            Button b = All(f).OfType<Button>().FirstOrDefault(x => x.Text == text);
+            if (b == null) return false;
+            b.PerformClick();
+            return true;
+        }
+
+        public static System.Collections.Generic.IEnumerable<Control> All(Control c)
+        {
+            foreach (Control x in c.Controls)
+            {
+                yield return x;
+                foreach (Control y in All(x)) yield return y;
+            }
+        }
+    }
+}
