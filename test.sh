@@ -12,7 +12,7 @@ if [ ${#need[@]} -gt 0 ]; then
 fi
 dotnet build QUARELOR.slnx -nologo -v q
 bash services.sh
-trap 'bash services.sh stop' EXIT
+trap "bash $PWD/services.sh stop" EXIT
 export MONO_IOMAP=all
 cd tests/bin/Debug
 xvfb-run -a mono ~/.nuget/packages/xunit.runner.console/2.9.3/tools/net472/xunit.console.exe Tests.dll
