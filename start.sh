@@ -1,12 +1,12 @@
 #!/usr/bin/env bash
-# Starts one program of the suite with what it needs: bash start.sh CollabMgr|ProbTrk [args]
+# Starts one program of the suite with what it needs: bash start.sh CollabMgr|ProbTrk|Fixer [args]
 # Builds when needed, starts the services (services.sh) and runs the program under Mono on the
 # display in DISPLAY, with its output folder (which holds the config) as working directory.
 set -euo pipefail
 cd "$(dirname "$0")"
 prog=$1; shift
 dir=$(ls -d 0*_QUARELOR$prog)
-command -v mono >/dev/null || { apt-get update -qq; DEBIAN_FRONTEND=noninteractive apt-get install -y -qq mono-devel libmono-system-windows-forms4.0-cil >/dev/null; }
+command -v mono >/dev/null && command -v xdg-open >/dev/null || { apt-get update -qq; DEBIAN_FRONTEND=noninteractive apt-get install -y -qq mono-devel libmono-system-windows-forms4.0-cil xdg-utils >/dev/null; }
 [ -f $dir/bin/Debug/QUARELOR.$prog.exe ] || dotnet build QUARELOR.slnx -nologo -v q
 bash services.sh
 cd $dir/bin/Debug

@@ -37,22 +37,6 @@ namespace Tests
             return d;
         }
 
-        static bool PickFirstCampaign(Form f)
-        {
-            if (!(f is frmCmpSel)) return false;
-            var lst = Ui.Get<ListBox>(f, "lstSel");
-            if (lst.Items.Count == 0)
-            {
-                // the list loads when the dialog is activated, which a display without a window
-                // manager may not do
-                if (f.Tag == null) { f.Tag = 1; Ui.Call(f, "fillSel"); }
-                return false;
-            }
-            lst.SelectedIndex = 0;
-            Ui.Get<Button>(f, "butSelect").PerformClick();
-            return true;
-        }
-
         [Fact]
         public void ExportWritesEveryLinkedDocumentCampaignLastAndImportStoresThem()
         {
@@ -62,7 +46,7 @@ namespace Tests
             {
                 frm.Show();
                 Ui.Get<QNpresets>(frm, "m_Presets").m_ExpPth = dir;
-                Ui.WithAnswers(() => Ui.Call(frm, "expCmpg"), f => PickFirstCampaign(f) || Ui.AcceptFolder(f));
+                Ui.WithAnswers(() => Ui.Call(frm, "expCmpg"), f => Ui.PickFirst<frmCmpSel>(f) || Ui.AcceptFolder(f));
                 var log = Ui.Get<TextBox>(frm, "txtMsg").Text;
                 Assert.Equal(uids.Select(u => u + ".xml").OrderBy(x => x), Directory.GetFiles(dir).Select(Path.GetFileName).OrderBy(x => x));
                 var exported = log.Split('\n').Where(l => l.Contains(" (")).ToArray();
@@ -91,7 +75,7 @@ namespace Tests
             {
                 frm.Show();
                 Ui.Get<QNpresets>(frm, "m_Presets").m_ExpPth = dir;
-                Ui.WithAnswers(() => Ui.Call(frm, "expCmpg"), f => PickFirstCampaign(f) || Ui.AcceptFolder(f));
+                Ui.WithAnswers(() => Ui.Call(frm, "expCmpg"), f => Ui.PickFirst<frmCmpSel>(f) || Ui.AcceptFolder(f));
                 Assert.Equal(new[] { cm + ".xml" }, Directory.GetFiles(dir).Select(Path.GetFileName));
             }
         }

@@ -62,6 +62,23 @@ namespace Tests
             return f.GetType().Name == "DialogForm" && Press(f, "OK");
         }
 
+        /// <summary>Picks the first entry of a selection dialog (frmCmpSel, frmFXSel, ...) of type T.</summary>
+        public static bool PickFirst<T>(Form f) where T : Form
+        {
+            if (!(f is T)) return false;
+            var lst = Get<ListBox>(f, "lstSel");
+            if (lst.Items.Count == 0)
+            {
+                // the list loads when the dialog is activated, which a display without a window
+                // manager may not do
+                if (f.Tag == null) { f.Tag = 1; Call(f, "fillSel"); }
+                return false;
+            }
+            lst.SelectedIndex = 0;
+            Get<Button>(f, "butSelect").PerformClick();
+            return true;
+        }
+
         /// <summary>Presses the named button of a message box or dialog.</summary>
         public static bool Press(Form f, string text)
         {

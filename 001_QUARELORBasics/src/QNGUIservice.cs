@@ -148,10 +148,14 @@ namespace QUARELOR.Basics
         /// <returns>Result Status</returns>
         private Rslt printHtml(ref string p_Title, ref string p_Cont)
         {
-            // Returns success without doing anything, so printXDoc reports success after a good
-            // transform.
+            // The page goes to a file that the shell prints, the way QNTools.openFile hands a
+            // file on; failures are caught by printXDoc.
             Rslt retVal = new Rslt(true);
-
+            string wFile = Path.Combine(Path.GetTempPath(), "QNPrint.html");
+            File.WriteAllText(wFile, p_Cont, Encoding.UTF8);
+            ProcessStartInfo pInfo = new ProcessStartInfo(wFile);
+            pInfo.Verb = "print";
+            Process.Start(pInfo);
             return retVal;
         } // end printHtml
 

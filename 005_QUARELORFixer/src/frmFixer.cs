@@ -495,7 +495,7 @@ namespace  QUARELOR.Fixer
 			this.lstTR.ItemHeight = 20;
 			this.lstTR.Location = new System.Drawing.Point(110, 157);
 			this.lstTR.Name = "lstTR";
-			this.lstTR.Size = new System.Drawing.Size(557, 24);
+			this.lstTR.Size = new System.Drawing.Size(557, 44);
 			this.lstTR.TabIndex = 16;
 			this.lstTR.TabStop = false;
 			// 
@@ -738,7 +738,7 @@ namespace  QUARELOR.Fixer
 			// frmFixer
 			// 
 			this.AutoScaleBaseSize = new System.Drawing.Size(6, 15);
-			this.ClientSize = new System.Drawing.Size(758, 554);
+			this.ClientSize = new System.Drawing.Size(912, 643);
 			this.Controls.Add(this.lblInterRel);
 			this.Controls.Add(this.txtInter);
 			this.Controls.Add(this.txtTestReqs);
@@ -1784,7 +1784,7 @@ namespace  QUARELOR.Fixer
 		private void ctxtLogEntry_Click(object sender, System.EventArgs e)
 			{
 			setAppStat( AppStat.Wait );
-			string   logMsg  = m_QNTools.getComboSelVal(ref comboLog);
+			string   logMsg  = comboLog.Text;
 			MessageBox.Show(logMsg,m_QNphrase.lblLogEntry, MessageBoxButtons.OK );
 			setAppStat( AppStat.OK );
 			}
