@@ -1,5 +1,5 @@
 #!/usr/bin/env bash
-# Starts one program of the suite with what it needs: bash start.sh CollabMgr|ProbTrk|Fixer [args]
+# Starts one program of the suite with what it needs: bash start.sh CollabMgr|ProbTrk|Fixer|Stat [args]
 # Builds when needed, starts the services (services.sh) and runs the program under Mono on the
 # display in DISPLAY, with its output folder (which holds the config) as working directory.
 set -euo pipefail

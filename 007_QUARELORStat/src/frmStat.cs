@@ -759,7 +759,8 @@ namespace QUARELOR.Stat
       // monitor reads "Timespan: 'start' - 'end'".
       if (chkWTimeSpan.Checked)
       {
-        dtnow = dtpEnd.Value;
+        // the whole end day belongs to the span
+        dtnow = dtpEnd.Value.Date.AddDays(1).AddMinutes(-1);
         ret = BTools.getISODateTime(dtnow);
         txtMonitor.Text += " - '" + ret + "'";
       }
@@ -771,7 +772,7 @@ namespace QUARELOR.Stat
       string ret = "";
       if (chkWTimeSpan.Checked)
       {
-        dtnow = dtpStart.Value;
+        dtnow = dtpStart.Value.Date;
         ret = BTools.getISODateTime(dtnow);
         txtMonitor.Text += "\r\nTimespan: '" + ret + "'";
       }
@@ -1588,7 +1589,7 @@ namespace QUARELOR.Stat
         t_EndDat = getTSEDat();
 
         setAppStat(AppStat.isBusy);
-        SetList t_SetList = selectOutFile("CR", ref t_DateTime);
+        SetList t_SetList = selectOutFile("ActCR", ref t_DateTime);
         if (t_SetList.isOK())
           getStat4CRs(t_SetList, t_DateTime, false, t_StartDat, t_EndDat);
       }
