@@ -27,30 +27,25 @@ namespace Tests
             return m.Invoke(o, args);
         }
 
-        /// <summary>Runs <paramref name="act"/> while a timer answers each dialog that opens: the
-        /// first open form for which <paramref name="answer"/> returns true is handled.</summary>
+        /// <summary>Runs <paramref name="act"/> while a timer answers the dialogs that open: the
+        /// newest open form is handed to <paramref name="answer"/>, which may open another dialog
+        /// (answered in turn).</summary>
         public static void WithAnswers(Action act, Func<Form, bool> answer)
         {
             var t = new Timer { Interval = 200 };
-            bool busy = false;
             DateTime end = DateTime.Now.AddSeconds(60);
             t.Tick += (s, e) =>
             {
-                if (busy) return;
+                Form[] open = Application.OpenForms.Cast<Form>().Where(f => f.Visible).ToArray();
+                if (open.Length == 0) return;
                 if (DateTime.Now > end)
                 {
                     // nobody answers: close every dialog so the test fails instead of hanging
-                    foreach (Form f in Application.OpenForms.Cast<Form>().ToArray())
+                    foreach (Form f in open)
                         if (f.Modal) f.DialogResult = DialogResult.Cancel;
                     return;
                 }
-                busy = true;
-                try
-                {
-                    foreach (Form f in Application.OpenForms.Cast<Form>().ToArray())
-                        if (f.Visible && answer(f)) break;
-                }
-                finally { busy = false; }
+                answer(open.Last());
             };
             t.Start();
             try { act(); } finally { t.Stop(); t.Dispose(); }

@@ -136,6 +136,7 @@ namespace QUARELOR.Basics {
     public string lblSelCTC;
     public string lblSelFilt;
     public string lblSelFixDoc;
+    public string lblSelPR;
     public string lblSelTC;
     public string lblSelTCEx;
     public string lblSelTCSet;
@@ -398,6 +399,7 @@ namespace QUARELOR.Basics {
       this.lblSelFilt = "Selection Filter";
       this.lblSelFixDoc = "Select Fix Document";
       this.lblSeltdReqs = "Selected Requirements";
+      this.lblSelPR = "Select Technical Report";
       this.lblSelTC = "Select Test Case";
       this.lblSelTCEx = "Select Test Case Execution";
       this.lblSelTCSet = "Select Test Case Set";

@@ -167,6 +167,7 @@ namespace QUARELOR.Basics
             lblSelFilt = "Auswahl Filter";
             lblSelFixDoc = "Fix Dokument wählen";
             lblSeltdReqs = "Ausgewählte Anforderungen";
+            lblSelPR = "Technischen Bericht auswählen";
             lblSelTC = "Testfall auswählen";
             lblSelTCEx = "Testfallausführung wählen";
             lblSelTCSet = "Testfallgruppe wählen";

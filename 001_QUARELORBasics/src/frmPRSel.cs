@@ -124,8 +124,9 @@ namespace QUARELOR.Basics {
 			SetList xRes;
 			Rslt2DArray qVals;
 			iFlt = 0;
-			string sAppl = m_QNTools.getComboSelVal(ref this.comboAppl);
-			string sStat = m_QNTools.getComboSelVal(ref this.comboProbStat);
+			// Filter values are HTML-encoded as the attribute text is stored.
+			string sAppl = SFormatter.encodeHTML(m_QNTools.getComboSelVal(ref this.comboAppl));
+			string sStat = SFormatter.encodeHTML(m_QNTools.getComboSelVal(ref this.comboProbStat));
 			// An empty combo value means no filter on that attribute; with neither set, every
 			// problem report is fetched.
 			if(sAppl.Length > 0)iFlt++;
@@ -177,7 +178,7 @@ namespace QUARELOR.Basics {
 			this.butRefresh.Enabled	= false;
 			this.butSelect.Enabled	= false;
 			//texts
-			this.Text				= m_QNphrase.lblSelTC;
+			this.Text				= m_QNphrase.lblSelPR;
 			this.butCancel.Text		= m_QNphrase.blblCancel;
 			this.butRefresh.Text	= m_QNphrase.blblRefresh;
 			this.butSelect.Text		= m_QNphrase.blblSelect;

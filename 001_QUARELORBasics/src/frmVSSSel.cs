@@ -4,6 +4,7 @@ using System.Collections;
 using System.Windows.Forms;
 
 using RG.Basics;
+using SourceSafeTypeLib;
 
 namespace QUARELOR.Basics
 {
@@ -30,6 +31,7 @@ namespace QUARELOR.Basics
         protected Rslt m_Rslt;
 		public ArrayList m_RsltLst;
 		public string m_VSSDBPath;
+		private VSSDatabase m_VSSDB;
 
 		public frmVSSSel(string p_VSSDBPath,string p_UserID)
 		{
@@ -271,14 +273,49 @@ namespace QUARELOR.Basics
 	
 
 		/// <summary>
-		/// Neither the database path nor the user ID is used here, and m_RsltLst is not created, so
-		/// addSel and Remove need it set from outside first.
+		/// Opens the database of the given ini file for the user and fills the tree with its
+		/// projects and files; a failure is kept in the form's status and shown in the tree.
 		/// </summary>
 		private void init(ref string p_VSSDBPath,ref string p_UserID)
 		{
 			CheckForIllegalCrossThreadCalls=false;
-		
+			m_RsltLst=new ArrayList();
+			m_VSSDBPath=p_VSSDBPath;
+			txtUser.Text=p_UserID;
+			try
+			{
+				m_VSSDB=new VSSDatabase();
+				m_VSSDB.Open(p_VSSDBPath,p_UserID,"");
+				TreeNode wRoot=new TreeNode("$");
+				addItems(wRoot,m_VSSDB.get_VSSItem("$/",false));
+				treeView.Nodes.Add(wRoot);
+				wRoot.Expand();
+			}
+			catch(Exception wExcp)
+			{
+				setRsltByExcp(wExcp);
+				treeView.Nodes.Add(wExcp.Message);
+			} // end try
 		} // end init
+
+		/// <summary>
+		/// Adds the projects and files of a project below its node; file nodes carry their item.
+		/// </summary>
+		private void addItems(TreeNode p_tNode,VSSItem p_Proj)
+		{
+			foreach(VSSItem wItem in p_Proj.Items)
+			{
+				TreeNode wNode=p_tNode.Nodes.Add(wItem.Name);
+				if(wItem.Type==0)
+				{
+					addItems(wNode,wItem);
+				}
+				else
+				{
+					wNode.Tag=wItem;
+				} // end if project
+			} // end foreach
+		} // end addItems
 
 		/// <summary>
 		/// A counting lock: nested disable calls need the same number of enable calls before Select
@@ -328,14 +365,52 @@ namespace QUARELOR.Basics
             return wRetVal;
         } // end getPPath
 
+		/// <summary>
+		/// Only a file can be selected; its versions are offered by the context menu.
+		/// </summary>
 		private void treeView_AfterSelect(object sender, System.Windows.Forms.TreeViewEventArgs e)
 		{
-		
+			menuSel.Enabled=(e.Node.Tag!=null);
 		} // end treeView_AfterSelect
 
-	
+		/// <summary>
+		/// Shows the versions of the selected file, {path, version, date, time, user} a row, and
+		/// adds the one chosen; Select stays locked while the version dialog is open.
+		/// </summary>
 		private void menuSel_Click(object sender, System.EventArgs e)
 		{
+			System.Windows.Forms.TreeNode wNode=treeView.SelectedNode;
+			if(wNode==null || wNode.Tag==null)
+			{
+				return;
+			}
+			disableSelBut();
+			try
+			{
+				string wPath=getPPath(wNode);
+				System.Collections.Generic.List<VSSVersion> wVers=m_VSSDB.get_VSSItem(wPath,false).Versions;
+				string[,] wInfoLst=new string[wVers.Count,5];
+				for(int i=0;i<wVers.Count;i++)
+				{
+					wInfoLst[i,0]=wPath;
+					wInfoLst[i,1]=wVers[i].VersionNumber.ToString();
+					wInfoLst[i,2]=BTools.getISODate(wVers[i].Date);
+					wInfoLst[i,3]=BTools.getISOTime(wVers[i].Date);
+					wInfoLst[i,4]=wVers[i].Username;
+				} // end for
+				frmVSSVerSel wDial=new frmVSSVerSel(wInfoLst);
+				if(wDial.ShowDialog()==DialogResult.OK && wDial.m_Idx>-1)
+				{
+					addSel(wDial.m_Idx,ref wInfoLst);
+				} // end if chosen
+				wDial.Dispose();
+			}
+			catch(Exception wExcp)
+			{
+				setRsltByExcp(wExcp);
+				MessageBox.Show(wExcp.Message);
+			} // end try
+			enableSelBut();
 		} // end menuSel_Click
 
 		/// <summary>
