@@ -278,8 +278,10 @@ namespace QUARELOR.Basics
 					if (l_TCSe.m_isSet)
 					{
 						// Child icons follow the 3-per-level scheme: a set at level 0 gets 3
-						// (collapsed, level 1), a case gets 2.
-						l_Item.ImageIndex = 3 * l_Lvl + 3;
+						// (collapsed, level 1), a case gets 2. The list holds two levels of icons,
+						// so a deeper set keeps the level-1 icon and expanding it shows the
+						// restriction.
+						l_Item.ImageIndex = Math.Min(3 * l_Lvl + 3, 3);
 					}
 					else
 					{
@@ -648,7 +650,7 @@ namespace QUARELOR.Basics
 
 					l_TCe.m_RefUID = l_sAss.theString;
 
-					l_sAss = l_TCsetNode.getAttrVal("Title");
+					l_sAss = l_TCsetNode.getAttrValFromHtml("Title");
 					l_TCe.m_Title = l_sAss.theString;
 					l_TCe.m_UID = l_TCsetNode.UID; 
 
