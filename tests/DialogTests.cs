@@ -142,7 +142,7 @@ namespace Tests
         [Fact]
         public void UsersOfRolesWithinTheLicenceCount()
         {
-            m_Env.Sql("INSERT INTO UserRoles (Name, Role) VALUES ('anna','sp'),('bert','dev'),('carl','tst')");
+            m_Env.AddUsers("anna:sp", "bert:dev", "carl:tst");
             using (var dial = Open(new frmUserSel(m_Env.DB, m_Env.Presets, new[] { "sp", "dev" })))
                 Assert.Empty(Ui.Get<ListBox>(dial, "lstSel").Items);
             var licensed = new QNpresets(m_Env.Tools);

@@ -44,9 +44,21 @@ namespace Tests
             return r.theString;
         }
 
-        public void Sql(string q)
+        /// <summary>Gives users roles ("name:role" each), as an administrator would.</summary>
+        public void AddUsers(params string[] p_NameRoles)
         {
-            Assert.True(DB.execNoData2(ref q).isOK(), q);
+            string cs = "server=" + Presets.m_DBloc + ";uid=" + Presets.m_DBuser + ";pwd=" + Presets.m_DBpw + ";database=" + Presets.m_DBname + ";";
+            using (var con = new MySql.Data.MySqlClient.MySqlConnection(cs))
+            {
+                con.Open();
+                foreach (string nr in p_NameRoles)
+                {
+                    var cmd = new MySql.Data.MySqlClient.MySqlCommand("INSERT INTO UserRoles (Name, Role) VALUES (@n, @r)", con);
+                    cmd.Parameters.AddWithValue("@n", nr.Split(':')[0]);
+                    cmd.Parameters.AddWithValue("@r", nr.Split(':')[1]);
+                    cmd.ExecuteNonQuery();
+                }
+            }
         }
     }
 }

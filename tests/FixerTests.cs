@@ -20,7 +20,7 @@ namespace Tests
         frmFixer OpenStoredFix(string stat)
         {
             new Env();
-            m_Env.Sql("INSERT INTO UserRoles (Name, Role) VALUES ('anna','sp'),('zoe','sp')");
+            m_Env.AddUsers("anna:sp", "zoe:sp");
             m_Fix = "9" + DateTime.Now.Ticks % 100000000;
             m_PR = m_Env.Store("<ProbReport Title=\"Crash\" ProbStat=\"as\" Assignd=\"tester\"><RefFix RefUID=\"" + m_Fix + "\" Title=\"Patch\"/><ProcLog DateTime=\"2026-01-01T10:00\">opened</ProcLog></ProbReport>");
             m_Env.Store("<Fix UID=\"" + m_Fix + "\" Title=\"Patch\" Appl=\"Billing\" Assignd=\"tester\" DateTime=\"2026-01-02T10:00\" DateTimeFix=\"T\" Fctn=\"Invoice\" FixStat=\"" + stat + "\" ProbRel=\"1.0\">"

@@ -66,7 +66,7 @@ namespace Tests
         [Fact]
         public void UserListByRolesHonoursMaximum()
         {
-            m_Env.Sql("INSERT INTO UserRoles (Name, Role) VALUES ('carl','sp'),('anna','dev'),('bert','sp'),('dora','tst')");
+            m_Env.AddUsers("carl:sp", "anna:dev", "bert:sp", "dora:tst");
             var srv = new QNDBSrvc(m_Env.DB);
             RsltTable all = srv.getUserLst(new[] { "sp", "dev" });
             Assert.Equal(new[] { "anna", "bert", "carl" }, Enumerable.Range(0, all.getRowNum()).Select(i => (string)all.getCell(0, i)));
