@@ -152,7 +152,9 @@ namespace QUARELOR.Stat
 				{
 					string rep = reps[i];
 					SetList entries = m_DataMiner.getSubList(rep, QNDefs.nodeProcLog);
-					for (int j = 0; rslt.emptyIsOK(entries) && j < entries.Count; j++)
+					if (!rslt.emptyIsOK(entries))
+						break;
+					for (int j = 0; j < entries.Count; j++)
 					{
 						string entry = entries[j];
 						RsltString dt = m_xDB.getAttrVal(entry, QNDefs.attrDateTime);
