@@ -46,7 +46,7 @@ namespace Tests
             {
                 frm.Show();
                 Ui.Get<QNpresets>(frm, "m_Presets").m_ExpPth = dir;
-                Ui.WithAnswers(() => Ui.Call(frm, "expCmpg"), f => Ui.PickFirst<frmCmpSel>(f) || Ui.AcceptFolder(f));
+                Ui.WithAnswers(() => Ui.Get<Button>(frm, "butExpCmpg").PerformClick(), f => Ui.PickFirst<frmCmpSel>(f) || Ui.AcceptFolder(f));
                 var log = Ui.Get<TextBox>(frm, "txtMsg").Text;
                 Assert.Equal(uids.Select(u => u + ".xml").OrderBy(x => x), Directory.GetFiles(dir).Select(Path.GetFileName).OrderBy(x => x));
                 var exported = log.Split('\n').Where(l => l.Contains(" (")).ToArray();
@@ -55,7 +55,7 @@ namespace Tests
 
                 // into an empty store
                 new Env();
-                Ui.WithAnswers(() => Ui.Call(frm, "impDat"), Ui.AcceptFolder);
+                Ui.WithAnswers(() => Ui.Get<Button>(frm, "butImpDat").PerformClick(), Ui.AcceptFolder);
                 foreach (string u in uids)
                 {
                     string uid = u;
@@ -75,7 +75,7 @@ namespace Tests
             {
                 frm.Show();
                 Ui.Get<QNpresets>(frm, "m_Presets").m_ExpPth = dir;
-                Ui.WithAnswers(() => Ui.Call(frm, "expCmpg"), f => Ui.PickFirst<frmCmpSel>(f) || Ui.AcceptFolder(f));
+                Ui.WithAnswers(() => Ui.Get<Button>(frm, "butExpCmpg").PerformClick(), f => Ui.PickFirst<frmCmpSel>(f) || Ui.AcceptFolder(f));
                 Assert.Equal(new[] { cm + ".xml" }, Directory.GetFiles(dir).Select(Path.GetFileName));
             }
         }
@@ -91,7 +91,7 @@ namespace Tests
             {
                 frm.Show();
                 Ui.Get<QNpresets>(frm, "m_Presets").m_ExpPth = dir;
-                Ui.WithAnswers(() => Ui.Call(frm, "impDat"), f => Ui.AcceptFolder(f) || Ui.Press(f, "OK"));
+                Ui.WithAnswers(() => Ui.Get<Button>(frm, "butImpDat").PerformClick(), f => Ui.AcceptFolder(f) || Ui.Press(f, "OK"));
                 string log = Ui.Get<TextBox>(frm, "txtMsg").Text;
                 string lastImport = log.Split('\n').Last(l => l.StartsWith("Importing '"));
                 Assert.Contains("bad.xml", lastImport);

@@ -356,7 +356,7 @@ namespace QUARELOR.CollabMgr
 				res.setRsltByExcp(e);
 			}
 			// This runs after the catch as well, so the status field and buttons are always set
-			// back when the export thread ends.
+			// back when the export ends.
 			handleStat(res, m_QNphrase.errCmpgnExpFailed, true);
 		}
 
@@ -607,7 +607,7 @@ namespace QUARELOR.CollabMgr
 				reslt.setRsltByExcp(e);
 			}
 			// Runs in every case, like the final status step of the export, so the buttons are
-			// enabled again after the import thread ends.
+			// enabled again after the import ends.
 			handleStat(reslt, m_QNphrase.errImpFailed, true);
 		}
 
@@ -616,8 +616,6 @@ namespace QUARELOR.CollabMgr
 		/// </summary>
 		private void init()
 		{
-			// worker threads access the controls directly
-			CheckForIllegalCrossThreadCalls = false;
 			// -------------------------------------------
 			//
 			int gbW, gbH;    // tempo. container für size-Werte
@@ -813,19 +811,13 @@ namespace QUARELOR.CollabMgr
 		private void butExpCmpg_Click(object sender, System.EventArgs e)
 		{
 			setAppStat(QUARELOR.Basics.AppStat.processing);
-			Thread thrD = new Thread(new ThreadStart(expCmpg));
-			thrD.IsBackground = true;
-			thrD.Start();
-			setAppStat(QUARELOR.Basics.AppStat.status);
+			expCmpg();
 		}
 		
 		private void butImpDat_Click(object sender, System.EventArgs e)
 		{
 			setAppStat(QUARELOR.Basics.AppStat.processing);
-			Thread thrD = new Thread(new ThreadStart(impDat));
-			thrD.IsBackground = true;
-			thrD.Start();
-			setAppStat(QUARELOR.Basics.AppStat.status);
+			impDat();
 		}
 
 		private void butExpCmpg_MouseLeave(object sender, System.EventArgs e)
