@@ -118,8 +118,10 @@ namespace Tests
         {
             string stats = Ui.Get<QNpresets>(m_Frm, "m_Presets").m_StatsPth;
             foreach (string f in Directory.GetFiles(stats)) File.Delete(f);
-            Ui.Set(m_Frm, "m_StrtArgs", new[] { "AllFix", "2026-01-01T00:00" });
-            Ui.Call(m_Frm, "autoStart");
+            // as Main runs it: the unattended run starts once the window is shown and closes it
+            var run = new frmStat(new[] { "AllFix", "2026-01-01T00:00" });
+            Application.Run(run);
+            Assert.True(run.IsDisposed);
             Assert.Equal(new[] { "-Data.txt", "-Files.txt" }, Directory.GetFiles(stats).Select(f => f.Substring(f.LastIndexOf('-'))).OrderBy(x => x));
             Assert.All(Directory.GetFiles(stats), f => Assert.StartsWith("Fix-Stats-", Path.GetFileName(f)));
 

@@ -77,12 +77,11 @@ namespace QUARELOR.Stat
         init();
         m_StrtArgs = args;
         // init runs before the arguments are checked, so presets, database and tools are ready
-        // before the worker thread starts. The thread runs alongside the message loop started by
-        // Application.Run.
+        // before the unattended run starts. It runs on the UI thread once the form is shown, so
+        // every control it writes exists.
         if (m_StrtArgs.Length > 0)
         {
-          Thread t = new Thread(new ThreadStart(autoStart));
-          t.Start();
+          this.Shown += delegate { autoStart(); };
         }
       }
       catch (Exception e)
@@ -190,15 +189,16 @@ namespace QUARELOR.Stat
         {
           // The monitor output stays visible for 10 seconds before the unattended run closes the
           // form, which ends Application.Run and the process. Close is only reached when the
-          // export ran; an unknown mode leaves the window open.
+          // export ran; an unknown mode leaves the window open. The window is painted first, since
+          // the pause holds the UI thread.
+          Application.DoEvents();
           Thread.Sleep(10000);
           this.Close();
         }
       }
       catch (Exception e)
       {
-        // An exception here happens on the worker thread. It is reported but does not close the
-        // form.
+        // An exception here is reported but does not close the form.
         handleExcp(e);
       }
     }
@@ -1085,9 +1085,6 @@ namespace QUARELOR.Stat
     /// <returns>RC</returns>
     private Rslt init()
     {
-      // config cross multi threaded access
-      Control.CheckForIllegalCrossThreadCalls = false;
-
       // The distances from the form's bottom and right edges are captured here from the designer
       // layout, so they must be taken before any resize happens. For example, with a form height
       // of 468 and butTRs.Top at 280, m_butTRsDT is 188.
@@ -1388,10 +1385,7 @@ namespace QUARELOR.Stat
       try
       {
         setAppStat(AppStat.isBusy);
-        System.Diagnostics.Process t_QNManualProc = new System.Diagnostics.Process();
-        t_QNManualProc.EnableRaisingEvents = false;
-        t_QNManualProc.StartInfo.FileName = "QNManual.html";
-        t_QNManualProc.Start();
+        m_QNTools.openFile("QNManual.html");
         setAppStat(AppStat.isOK);
       }
       catch (Exception e2)
