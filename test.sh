@@ -7,6 +7,7 @@ need=()
 command -v mono >/dev/null || need+=(mono-devel libmono-system-windows-forms4.0-cil)
 command -v xvfb-run >/dev/null || need+=(xvfb xauth)
 command -v xdg-open >/dev/null || need+=(xdg-utils)
+command -v netsurf-gtk >/dev/null || need+=(netsurf-gtk)
 if [ ${#need[@]} -gt 0 ]; then
   apt-get update -qq
   DEBIAN_FRONTEND=noninteractive apt-get install -y -qq "${need[@]}" >/dev/null

@@ -148,14 +148,12 @@ namespace QUARELOR.Basics
         /// <returns>Result Status</returns>
         private Rslt printHtml(ref string p_Title, ref string p_Cont)
         {
-            // The page goes to a file that the shell prints, the way QNTools.openFile hands a
-            // file on; failures are caught by printXDoc.
+            // The page goes to a file that QNTools.openFile hands on to be printed; failures are
+            // caught by printXDoc. The content brings its own byte-order mark.
             Rslt retVal = new Rslt(true);
             string wFile = Path.Combine(Path.GetTempPath(), "QNPrint.html");
-            File.WriteAllText(wFile, p_Cont, Encoding.UTF8);
-            ProcessStartInfo pInfo = new ProcessStartInfo(wFile);
-            pInfo.Verb = "print";
-            Process.Start(pInfo);
+            File.WriteAllText(wFile, p_Cont);
+            new QNTools().openFile(wFile, "print");
             return retVal;
         } // end printHtml
 

@@ -333,10 +333,17 @@ namespace QUARELOR.Basics
 			return vRslt;
 		} // getXDefLst
 
-		public void openFile(string p_FileName) 
+		public void openFile(string p_FileName, string p_Verb="open") 
 		{
 			ProcessStartInfo pInfo=new ProcessStartInfo(p_FileName);
-			pInfo.Verb="open";
+			pInfo.Verb=p_Verb;
+			// Mono opens no document through the shell; under Unix the desktop's xdg-open,
+			// started as a program, opens it in its viewer, which also prints it.
+			if(Environment.OSVersion.Platform==PlatformID.Unix)
+			{
+				pInfo=new ProcessStartInfo("xdg-open","\""+p_FileName+"\"");
+				pInfo.UseShellExecute=false;
+			}
 			Process.Start(pInfo);		
 
 		} // openFile

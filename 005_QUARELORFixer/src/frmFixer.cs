@@ -1877,10 +1877,7 @@ namespace  QUARELOR.Fixer
 			try
 				{
 				setAppStat( AppStat.Wait );
-				Process docu = new Process();
-				docu.EnableRaisingEvents = false;
-				docu.StartInfo.FileName  = "QNManual.html";
-				docu.Start();
+				m_QNTools.openFile("QNManual.html");
 				setAppStat( AppStat.OK );
 				}
 			catch( Exception excp )
