@@ -349,6 +349,7 @@ namespace QUARELOR.Basics
 			butRefresh.BackColor=m_Presets.m_ClrButBck;
 			butRefresh.ForeColor=m_Presets.m_ClrPnlFor;
 			lstSel.BackColor=m_Presets.m_ClrTxtBck;
+			lstSel.ForeColor=System.Drawing.SystemColors.ControlText;
 
 			comboAppl.BackColor=m_Presets.m_ClrTxtBck;
 			comboAssign.BackColor=m_Presets.m_ClrTxtBck;

@@ -250,6 +250,7 @@ namespace QUARELOR.Basics
 			this.comboSoftRel.BackColor = m_Presets.m_ClrTxtBck;
 			this.comboStat.BackColor = m_Presets.m_ClrTxtBck;
 			this.lstSel.BackColor = m_Presets.m_ClrTxtBck;
+			this.lstSel.ForeColor = System.Drawing.SystemColors.ControlText;
 			this.txtOwner.BackColor = m_Presets.m_ClrTxtBck;
 		}
 

@@ -285,7 +285,9 @@ namespace QUARELOR.Basics{
 			this.butSave.BackColor = m_Presets.m_ClrButBck;
 			this.butSave.ForeColor = m_Presets.m_ClrPnlFor;
 			this.lstReqs.BackColor = m_Presets.m_ClrTxtBck;
+			this.lstReqs.ForeColor = System.Drawing.SystemColors.ControlText;
 			this.lstSelReqs.BackColor = m_Presets.m_ClrTxtBck;
+			this.lstSelReqs.ForeColor = System.Drawing.SystemColors.ControlText;
 		}//setClrs
 
 		private void setLabels(){

@@ -257,6 +257,7 @@ namespace QUARELOR.Basics
 			this.butSelect.BackColor = m_Presets.m_ClrButBck;
 			this.butSelect.ForeColor = m_Presets.m_ClrPnlFor;
 			this.lstvTCEx.BackColor = m_Presets.m_ClrTxtBck;
+			this.lstvTCEx.ForeColor = System.Drawing.SystemColors.ControlText;
 		}
 		#region Windowscode
 		private void InitializeComponent()
@@ -339,7 +340,7 @@ namespace QUARELOR.Basics
 			this.AcceptButton = this.butSelect;
 			this.AutoScaleBaseSize = new System.Drawing.Size(6, 15);
 			this.CancelButton = this.butCancel;
-			this.ClientSize = new System.Drawing.Size(468, 534);
+			this.ClientSize = new System.Drawing.Size(562, 614);
 			this.Controls.Add(this.butCancel);
 			this.Controls.Add(this.butSelect);
 			this.Controls.Add(this.lstvTCEx);

@@ -758,6 +758,7 @@ namespace QUARELOR.Basics {
 			this.comboTCPriority.BackColor = this.m_Presets.m_ClrTxtBck;
 			this.comboTCType.BackColor = this.m_Presets.m_ClrTxtBck;
 			this.lstSel.BackColor = this.m_Presets.m_ClrTxtBck;
+			this.lstSel.ForeColor = System.Drawing.SystemColors.ControlText;
 		} // End setClrs
 
 		private void frmTCSel_Activated(object sender, System.EventArgs e) {

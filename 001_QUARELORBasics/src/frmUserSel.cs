@@ -171,6 +171,7 @@ namespace QUARELOR.Basics
 			butSelect.BackColor=m_Presets.m_ClrButBck;
 			butSelect.ForeColor=m_Presets.m_ClrPnlFor;
 			lstSel.BackColor=m_Presets.m_ClrTxtBck;
+			lstSel.ForeColor=System.Drawing.SystemColors.ControlText;
 	
 		} // end setClrs
 

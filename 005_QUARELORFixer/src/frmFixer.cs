@@ -1268,6 +1268,7 @@ namespace  QUARELOR.Fixer
 			//---------------
 		this.comboLog.BackColor       = m_Presets.m_ClrTxtBck;
 			this.lstFixSrc.BackColor      = m_Presets.m_ClrTxtBck;
+			this.lstFixSrc.ForeColor      = System.Drawing.SystemColors.ControlText;
 
 		this.txtDesc.BackColor        = m_Presets.m_ClrTxtBck;
 		this.txtTestReqs.BackColor    = m_Presets.m_ClrTxtBck;

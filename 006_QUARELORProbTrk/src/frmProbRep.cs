@@ -473,7 +473,7 @@ namespace QUARELOR.ProbTrk {
 			// frmProbRep
 			// 
 			this.AutoScaleBaseSize = new System.Drawing.Size(6, 15);
-			this.ClientSize = new System.Drawing.Size(704, 525);
+			this.ClientSize = new System.Drawing.Size(850, 605);
 			this.Controls.Add(this.butFix);
 			this.Controls.Add(this.lblUser);
 			this.Controls.Add(this.txtUser);
