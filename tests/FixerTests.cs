@@ -107,6 +107,8 @@ namespace Tests
                 string html = File.ReadAllText(page);
                 Assert.Contains("Patch", html);
                 Assert.Contains("Invoice.cs", html);
+                // handed on to the viewer without an error
+                Assert.Equal(Ui.Get<QNpresets>(frm, "m_Presets").m_ClrStatOK, Ui.Get<TextBox>(frm, "txtMyStat").BackColor);
             }
         }
 
