@@ -46,6 +46,9 @@ namespace Tests
             Assert.True(lst.isNotEmpty());
             lst.setInError("bad");
             Assert.True(lst.notOKorEmpty());
+            var sized = new RsltLst(4);
+            sized.setOK();
+            Assert.True(sized.isOK());
 
             var arr = new Rslt2DArray(2);
             Assert.False(arr.isOK());
@@ -137,6 +140,22 @@ namespace Tests
             var wide = new RsltTable(3, new[] { "a", "b", "c" });
             wide.AddRange(new[] { new[] { "1", "2", "3" } });
             Assert.Throws<ApplicationException>(() => ok.merge(wide));
+            var fresh = new RsltTable(2, new[] { "k", "v" });
+            fresh.merge(T(new[] { "d", "4" }));
+            Assert.Equal(1, fresh.getRowNum());
+            Assert.True(fresh.isOK());
+        }
+    }
+
+    public class XmlNodeTests
+    {
+        [Fact]
+        public void TextNodeWithBadNameIsReportedAsError()
+        {
+            var root = new RsltXMLNode("Fix");
+            Assert.True(root.appTxtNode("Title", "t").isOK());
+            Assert.True(root.appTxtNode("bad name", "t").notOK());
+            Assert.True(root.notOK());
         }
     }
 

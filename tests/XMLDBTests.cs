@@ -43,6 +43,58 @@ namespace Tests
         }
 
         [Fact]
+        public void TopNodeOfATypeBelowTheRootAndTopNodesSkipOtherDocuments()
+        {
+            m_Env.Store("<Cmpgn><TCSList><CmpgnTCSet RefUID=\"5\"><RefCTC RefUID=\"6\"/></CmpgnTCSet></TCSList></Cmpgn>");
+            var set = new Rslt2DArray(2);
+            set.Add(new[] { "RefUID", "5" });
+            var ctc = new Rslt2DArray(2);
+            ctc.Add(new[] { "RefUID", "6" });
+            string setUid = m_Env.XDB.getNodesByAttr("CmpgnTCSet", set)[0];
+            Assert.Equal(setUid, m_Env.XDB.getTopNode("CmpgnTCSet", m_Env.XDB.getNodesByAttr("RefCTC", ctc)[0]).theString);
+
+            string tc = m_Env.Store("<TestCase Title=\"n\"><RefTC RefUID=\"9\"/></TestCase>");
+            m_Env.Store("<TCSet><TCCol><RefTC RefUID=\"9\"/></TCCol></TCSet>");
+            var next = new Rslt2DArray(2);
+            next.Add(new[] { "RefUID", "9" });
+            SetList tops = m_Env.XDB.getTopNodesByAttr("TestCase", "RefTC", next);
+            Assert.Equal(new[] { tc }, tops.ToArray());
+            Assert.False(tops.notOKorEmpty());
+        }
+
+        [Fact]
+        public void MissingNameOrValueIsEmptyAndMixedContentIsRefused()
+        {
+            string uid = m_Env.Store("<Fix><Desc/></Fix>");
+            string desc = m_Env.XDB.getUIDLstByParent("Desc", uid)[0];
+            Assert.Equal(RsltStatVal.isEmpty, m_Env.XDB.getNodeVal(ref desc).getRsltStatVal());
+            Assert.Equal(RsltStatVal.isEmpty, m_Env.XDB.getNodeName("424242").getRsltStatVal());
+            var doc = new System.Xml.XmlDocument();
+            doc.LoadXml("<Fix><Desc>text <b>bold</b></Desc></Fix>");
+            Assert.True(m_Env.XDB.importXML(ref doc).notOK());
+        }
+
+        [Fact]
+        public void DeletedDocumentTakesItsFileRecord()
+        {
+            File.WriteAllText("doc.xml", "<Fix Title=\"t\"><Desc>d</Desc></Fix>");
+            string uid = m_Env.XDB.importXMLFile("doc.xml").theString;
+            Assert.Equal(1, m_Env.XDB.getFileInfo(uid).getRowNum());
+            Assert.True(m_Env.XDB.deleteXML(ref uid).isOK());
+            Assert.Equal(0, m_Env.XDB.getFileInfo(uid).getRowNum());
+        }
+
+        [Fact]
+        public void FailedBlobReadLeavesTheConnectionUsable()
+        {
+            string q = "INSERT INTO FileData (UID, UIDpNode, Name, Size) VALUES (9901, 1, 'n', NULL)";
+            Assert.True(m_Env.DB.execNoData2(ref q).isOK());
+            string dst = Path.GetFullPath("blob.null");
+            Assert.True(m_Env.XDB.retrieveFile("9901", ref dst).notOK());
+            Assert.True(m_Env.XDB.getFileInfo("1").isOK());
+        }
+
+        [Fact]
         public void SetAttrValChangesStoredValue()
         {
             string uid = m_Env.Store("<Fix FixStat=\"as\"/>");

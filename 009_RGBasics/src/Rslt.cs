@@ -232,9 +232,8 @@ namespace RG.Basics {
 		/// and RsltStatVal.isEmpty will be compared</param>
 		/// <returns>true, if the return status was set appropriate</returns> 
 		public virtual bool isOK(bool p_emptyIsOK) {
-			// The flag's value is never read; any call to this overload also accepts isEmpty.
 			bool bret = true;
-			if ((m_ResStat != RsltStatVal.isOK) && (m_ResStat != RsltStatVal.isEmpty)) {
+			if ((m_ResStat != RsltStatVal.isOK) && (!p_emptyIsOK || m_ResStat != RsltStatVal.isEmpty)) {
 				bret = false;
 			}
 			return bret;
@@ -402,6 +401,7 @@ namespace RG.Basics {
 		/// </summary>
 		/// <param name="p_Size">Capacity of the inner list</param>
 		public RsltLst(int p_Size) : base(p_Size) {
+			init();
 		}
 		#endregion contructors
 
@@ -1569,8 +1569,8 @@ namespace RG.Basics {
 			// copied in.
 			if (iLocRow>0) {
 				// A failing source copies its status and messages into this table and merges no
-				// rows.
-				if (checkRslt(p_Tbl)) {
+				// rows; a table freshly built with a column count (isInit) takes the rows.
+				if (checkRslt(p_Tbl) || isInStat(RsltStatVal.isInit)) {
 					iLocCol = p_Tbl.getColSize();
 					// Column counts must match exactly; a table without a set size has -1, which
 					// only matches another unsized table.

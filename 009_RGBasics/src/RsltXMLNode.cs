@@ -304,11 +304,9 @@ public class RsltXMLNode : Rslt
   public RsltXMLNode appTxtNode(string p_NodeName, string p_NodeVal)
   {
     RsltXMLNode lnd = appNode(ref p_NodeName);
-    // The status of the text append is not checked. Both the new node and this node are then set
-    // OK even if appTxt failed.
+    // A failed append (of the node or its text) leaves both the new node and this node in error.
     lnd.appTxt(p_NodeVal);
-    lnd.setOK();
-    setOK();
+    checkRslt(lnd);
     return lnd;
   }
   

@@ -324,6 +324,7 @@ public class SFormatter
     // A space becomes '+' only after '+' itself has become "%2B", so a literal plus sign stays
     // distinguishable from an encoded space.
     lstr = lstr.Replace(" ",      "+");
+    lstr = lstr.Replace("\u00A0", "%A0");
     lstr = lstr.Replace("\u00A1", "%A1");
     lstr = lstr.Replace("\u00A2", "%A2");
     lstr = lstr.Replace("\u00A3", "%A3");

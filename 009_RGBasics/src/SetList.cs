@@ -158,14 +158,13 @@ public class SetList : RsltLst
     int len;
     int iThis, iArgm, lenThis, lenArgm;
     string strThis, strArgm;
-    // The comparison here is culture-invariant, while Sort() uses the current culture's default
-    // comparer. Under some cultures the two orders can differ, so matching elements may be missed.
+    // The comparison here is culture-invariant, and both lists are sorted by the same comparer.
     Comparer lCompare = Comparer.DefaultInvariant;
     
     // Both lists must be sorted before the merge walk. The argument list is sorted in place, which
     // is a visible side effect for the caller.
-    p_aLst.Sort();
-    Sort();
+    p_aLst.Sort(lCompare);
+    Sort(lCompare);
     
     lenThis = Count;
     lenArgm = p_aLst.Count;

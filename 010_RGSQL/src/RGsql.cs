@@ -177,6 +177,34 @@ namespace RG.SQL
 
 
 
+        /// <summary>
+        /// Löscht Zeilen, deren Spalte p_ColName den Wert p_Val hat; der Wert geht als Parameter.
+        /// </summary>
+        /// <param name="p_TableName">zu löschende Tabelle</param>
+        /// <param name="p_ColName">Spalte der WHERE-Bedingung</param>
+        /// <param name="p_Val">Wert der Spalte</param>
+        public RsltSQL delete2(ref string p_TableName, string p_ColName, string p_Val)
+        {
+            RsltSQL tQRes = new RsltSQL(true);
+
+            try
+            {
+                MySql.Data.MySqlClient.MySqlCommand tMyCmd = new MySql.Data.MySqlClient.MySqlCommand(
+                    "DELETE FROM " + p_TableName + " WHERE " + p_ColName + " = @p_Val", m_MyConn);
+                tMyCmd.Parameters.AddWithValue("@p_Val", p_Val);
+                tMyCmd.ExecuteNonQuery();
+            }
+            catch (MySql.Data.MySqlClient.MySqlException tSExcp1)
+            {
+                tQRes.setRsltByExcp(tSExcp1);
+                tQRes.addRsltAddInfo("'RG.SQL.RGSQL.delete(..)' failed.");
+            }
+
+            return tQRes;
+        } // delete2
+
+
+
         public RsltTable execRead(ref string p_Query, ref string[] p_ColNames)
         {
             int tI1, tK1;
@@ -190,30 +218,35 @@ namespace RG.SQL
             tMyCom = new MySql.Data.MySqlClient.MySqlCommand(p_Query, m_MyConn);
             tReader = tMyCom.ExecuteReader();
 
-            while (tReader.Read())
+            try
             {
-                // Read row
-                tK1 = tReader.FieldCount;
-                tA1 = new String[tColNum];
-
-                for (tI1 = 0; tI1 < tK1; tI1++)
+                while (tReader.Read())
                 {
-                    if (tReader.IsDBNull(tI1))
+                    // Read row
+                    tK1 = tReader.FieldCount;
+                    tA1 = new String[tColNum];
+
+                    for (tI1 = 0; tI1 < tK1; tI1++)
                     {
-                        tA1[tI1] = "";
+                        if (tReader.IsDBNull(tI1))
+                        {
+                            tA1[tI1] = "";
+                        }
+                        else
+                        {
+                            tStr1 = tReader.GetString(tI1);
+                            // Read value
+                            tA1[tI1] = this.unescapeStr(tStr1);
+                        }
                     }
-                    else
-                    {
-                        tStr1 = tReader.GetString(tI1);
-                        // Read value
-                        tA1[tI1] = this.unescapeStr(tStr1);
-                    }
+
+                    tQRes.Add(tA1);
                 }
-
-                tQRes.Add(tA1);
             }
-
-            tReader.Close();
+            finally
+            {
+                tReader.Close();
+            }
             tQRes.setOK();
 
             // If it arrived here, there were no (SQL exceptions)
@@ -232,7 +265,7 @@ namespace RG.SQL
                                    ref byte[] p_BlobData)
         {
             MySql.Data.MySqlClient.MySqlCommand tMyCom;
-            MySql.Data.MySqlClient.MySqlDataReader tReader;
+            MySql.Data.MySqlClient.MySqlDataReader tReader = null;
             int tBlobSize;
             RsltSQL tQRes = new RsltSQL(true);
 
@@ -262,13 +295,15 @@ namespace RG.SQL
                     // Send the binary data of the BLOB column in the data source to the byte array.
                     tReader.GetBytes(tReader.GetOrdinal(p_BlobColName), 0, p_BlobData, 0, tBlobSize);
                 }
-
-                // Close the reader.
-                tReader.Close();
             }
             catch (MySql.Data.MySqlClient.MySqlException tSExcp1)
             {
                 tQRes.setRsltByExcp(tSExcp1);
+            }
+            finally
+            {
+                // Close the reader.
+                if (tReader != null) tReader.Close();
             }
 
             // Return function value
@@ -786,7 +821,7 @@ namespace RG.SQL
 
             tArr = freeSelect(ref tStmnt1, ref p_ColNames, ref tStmnt2);
 
-            if (this.notOK())
+            if (tArr.notOK())
             {
                 tArr.addRsltAddInfo("'RG.SQL.RGSQL.select(..)' failed.");
             }
@@ -809,7 +844,7 @@ namespace RG.SQL
 
             tArr = freeSelect(ref tStmnt1, ref p_ColNames, ref tStmnt2);
 
-            if (this.notOK())
+            if (tArr.notOK())
             {
                 tArr.addRsltAddInfo("'RG.SQL.RGSQL.select(..)' failed.");
             }
@@ -827,7 +862,7 @@ namespace RG.SQL
         {
             RsltSQL tQRes = base.startTrans2();
 
-            if (this.notOK())
+            if (tQRes.notOK())
             {
                 tQRes.addRsltAddInfo("'RG.SQL.RGSQL.startTrans(..)' failed.");
             }
@@ -1135,12 +1170,13 @@ namespace RG.SQL
             int tColIndx;
             RsltTable tQSetArrl = new RsltTable(tColNum, p_ColNames);
             tQSetArrl.setRsltStat(RsltStatVal.isEmpty);
+            SqlDataReader tReader = null;
 
             try
             {
                 SqlCommand tSqlCmnd;
                 tSqlCmnd = new SqlCommand(p_Query, m_SQLConnect);
-                SqlDataReader tReader = tSqlCmnd.ExecuteReader();
+                tReader = tSqlCmnd.ExecuteReader();
 
                 while (tReader.Read())
                 {
@@ -1148,7 +1184,7 @@ namespace RG.SQL
                     string[] tStrArr1 = new string[tColNum];
                     for (tColIndx = 0; tColIndx < tColNum; tColIndx++)
                     {
-                        tStrArr1[tColIndx] = tReader.GetString(tColIndx);
+                        tStrArr1[tColIndx] = tReader.IsDBNull(tColIndx) ? "" : Convert.ToString(tReader.GetValue(tColIndx));
                     }
                     tQSetArrl.Add(tStrArr1);
                     tHasData = true;
@@ -1171,6 +1207,10 @@ namespace RG.SQL
                 handleExcp(ref tExcp1);
                 this.addRsltAddInfo("'RG.MSSQL.MSSQL.execRead(..)' failed.");
                 tQSetArrl.setRsltStat(this);
+            }
+            finally
+            {
+                if (tReader != null) tReader.Close();
             }
 
             return tQSetArrl;

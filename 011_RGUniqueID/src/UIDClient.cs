@@ -76,11 +76,11 @@ namespace RG.UniqueID
                 reply = mys.sendRequest(c_reqUID);
             }
 
-            // Here the socket is closed only after a successful reply, and a close failure then
-            // turns that reply into an error.
+            // close no matter whether get operation succeeded; a close failure then turns a
+            // successful reply into an error.
+            mys.close();
             if (reply.isOK())
             {
-                mys.close();
                 reply.checkRslt(mys);
             }
 
@@ -139,8 +139,14 @@ namespace RG.UniqueID
         {            
             try
             {
-                m_sock.Shutdown(SocketShutdown.Both);
-                m_sock.Close();
+                try
+                {
+                    m_sock.Shutdown(SocketShutdown.Both);
+                }
+                finally
+                {
+                    m_sock.Close();
+                }
             }
             catch (Exception exc)
             {
@@ -198,7 +204,7 @@ namespace RG.UniqueID
                 copyLen = bArray.Length;
                 // This scans to the first line feed or carriage return, and the reply text is the
                 // bytes before it.
-                for (ii = 0; ((bArray[ii] != '\n') && (bArray[ii] != '\r') && (ii < copyLen)); ii++) ;
+                for (ii = 0; ((ii < copyLen) && (bArray[ii] != '\n') && (bArray[ii] != '\r')); ii++) ;
                 char[] cArray = ascEnc.GetChars(bArray);
                 String res = new string(cArray, 0, ii);
                 // Trimming strips any spaces around the number, so callers get only the value.

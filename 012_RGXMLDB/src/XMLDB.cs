@@ -331,6 +331,7 @@ namespace RG.XMLDB
 			int i, iMax;
 			SetList	aLst;
 			SetList	retVal;
+			Rslt	aLookups = new Rslt(true);
 
 			RsltString aRsltStr = new RsltString();
 			// The status starts as empty, so an attribute search that finds no nodes returns a
@@ -352,16 +353,21 @@ namespace RG.XMLDB
 				for (i=0; i < iMax; i++)
 				{
 					// A node whose top node of the wanted type cannot be found is skipped, not
-					// treated as an error.
+					// treated as an error; any other failed lookup is kept.
 					aRsltStr = getTopNode(p_TopElemType, aLst[i]);
 					if (aRsltStr.isOK() == true)
 					{
 						retVal.Add(aRsltStr.theString);
 					}
+					else
+					{
+						aLookups.emptyIsOK(aRsltStr);
+					}
 				}
-				// The list takes the status of the last lookup only. A failure on the last node
-				// marks the whole list not OK, even if earlier nodes were added.
-				retVal.setRsltStat(aRsltStr);
+				// The list is OK when top nodes were found, else empty; a failed lookup marks it
+				// failed, with the entries found kept.
+				retVal.setRsltStat(retVal.Count > 0 ? RsltStatVal.isOK : RsltStatVal.isEmpty);
+				retVal.checkRslt(aLookups);
 			}
 
 			if (retVal.notOK() == true)
@@ -637,9 +643,10 @@ namespace RG.XMLDB
 
 			try
 			{
-				// This reader is opened only to fail early on a missing or unreadable file; it is
-				// never closed.
+				// This reader is opened only to fail early on a missing or unreadable file, and is
+				// closed at once.
 				StreamReader	aReader			 = new StreamReader(p_FileName);
+				aReader.Close();
 				QuerySet		aFileDataQuerySet = new QuerySet(3);
 				aFileDataQuerySet.m_TableName = "FileData";
 				retVal = getUID(ref p_UID);
@@ -803,9 +810,8 @@ namespace RG.XMLDB
 					if (attrNm.CompareTo(XMLDBDefs.c_AttrNmUID) != 0)
 					{
 						attrVal = atts[i].Value;
-						// Results of single attribute writes are not checked here, so this method
-						// returns OK unless the UID is missing.
-						writeAttrNode2DB(ref uID, ref attrNm, ref attrVal);
+						// A failed attribute write marks the result failed.
+						retVal.checkRslt(writeAttrNode2DB(ref uID, ref attrNm, ref attrVal));
 					}
 				}
 			}

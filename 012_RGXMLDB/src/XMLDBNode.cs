@@ -112,9 +112,10 @@ namespace RG.XMLDB
               { setRsltStat(xStr); }
             else
               {
-              // Only the stored value's status is checked here; the declaration itself is always
-              // created with version "1.0" and empty encoding and standalone.
+              // The declaration is created and then takes the stored value (version, encoding,
+              // standalone).
               p_parentNode.createXmlDecl("1.0", "", "");       
+              p_parentNode.m_xNode.OwnerDocument.FirstChild.Value = xStr.theString;
               }
             break;
             }//case

@@ -123,7 +123,7 @@ namespace RG.XMLDB {
     protected Rslt deleteAppFile(ref string p_UID) {
       string wTableName, wQtail;
       Rslt wRslt;
-      wTableName = "FileData";
+      wTableName = "XMLFile";
       wQtail = "UIDpNode = '" + m_DB.escapeStr2(p_UID) + "'";
       wRslt = m_DB.delete2(ref wTableName, ref wQtail);
       if (wRslt.notOK()) {
@@ -282,18 +282,26 @@ namespace RG.XMLDB {
           for (wI = 0; wI < wN; wI++) {
             wTmp = wSL[wI];
             wRslt = deleteNode(ref wTmp);
-            // The exit test uses this object's status, not wRslt, so a failed child delete does
-            // not stop the loop, and the status of the last call overwrites earlier failures.
-            if (notOK()) {
+            // A failed child delete ends the loop and keeps the node.
+            if (wRslt.notOK()) {
               wI = wN;
             }
           }
         }
         
-        // The node row itself is deleted only after its subtree. Its attributes and value rows are
-        // not removed by this method.
-        wQtail = "UID = '" + m_DB.escapeStr2(p_UID) + "'";
-        wRslt = m_DB.delete2(ref wTableName, ref wQtail);
+        // The node row itself is deleted only after its subtree, and its attribute and value rows
+        // with it.
+        if (wRslt.isOK()) {
+          wQtail = "UID = '" + m_DB.escapeStr2(p_UID) + "'";
+          wRslt = m_DB.delete2(ref wTableName, ref wQtail);
+        }
+        if (wRslt.isOK()) {
+          wRslt = delAttrs(ref p_UID);
+        }
+        if (wRslt.isOK()) {
+          wTableName = "NodeVal";
+          wRslt = m_DB.delete2(ref wTableName, "UIDpNode", m_DB.escapeStr2(p_UID));
+        }
       }
       if (wRslt.notOK()) {
         wRslt.addRsltAddInfo("'RG.XMLDB.XMLDBbasics.deleteNode(..)' failed.");
@@ -381,13 +389,11 @@ namespace RG.XMLDB {
         if (wQryRslt.isNotEmpty()) {
           wRslt1.theString = ((string)wQryRslt.getCell(0, 0));
         } else {
-          wRslt1.setRsltStat(wQryRslt);
+          wRslt1.setRsltStat(RsltStatVal.isEmpty, "");
         }
       }
       if (wRslt1.notOK()) {
         wRslt1.addRsltAddInfo("'RG.XMLDB.XMLDBbasics.getNodeName()' failed.");
-        // The status of this object overwrites the status of the query on failure.
-        wRslt1.setRsltStat(this);
       }
       return wRslt1;
     }
@@ -433,12 +439,11 @@ namespace RG.XMLDB {
         if (wQryRslt.isNotEmpty()) {
           wRslt1.theString = ((string)wQryRslt.getCell(0, 0));
         } else {
-          wRslt1.setRsltStat(wQryRslt);
+          wRslt1.setRsltStat(RsltStatVal.isEmpty, "");
         }
       }
       if (wRslt1.notOK()) {
         wRslt1.addRsltAddInfo("'RG.XMLDB.XMLDBbasics.getNodeVal()' failed.");
-        wRslt1.setRsltStat(this);
       }
       return wRslt1;
     }
@@ -830,7 +835,7 @@ namespace RG.XMLDB {
       string wField2 = "Attrib.Value";
       string wField3 = "Node.UID";
 
-      // With no pairs wQtail stays empty and the query has no FROM clause at all.
+      // With no pairs every node of the type is listed.
       wN = p_AttrSet.getRowNum();
       string wField4 = wField3;
       string wQtail1 = " FROM Node";
@@ -850,7 +855,9 @@ namespace RG.XMLDB {
                    (string)p_AttrSet.getCell(1, 0)) +
                   "' )";
         
-      } 
+      } else {
+        wQtail = wQtail1 + " GROUP BY " + wField3;
+      }
       wRtrnValLst = m_DB.getKeys(ref wField3, ref wQtail);
       if (wRtrnValLst.notOK()) {
         // If the first query fails, the loop is skipped and the failed list is returned.
@@ -1172,10 +1179,17 @@ namespace RG.XMLDB {
       }  else {
         if (wParentUID.theString != "0") {
           wRslt = getTopNode(ref p_tNodeElem, ref wParentUID);
+          // No node above is of the type: this node counts where it is.
+          if (wRslt.isInStat(RsltStatVal.isEmpty)) {
+            wParentName = getNodeName((string)p_UID);
+            if (wParentName.theString == p_tNodeElem.theString) {
+              wRslt = p_UID;
+            }
+          }
         } else {
           wParentName = getNodeName((string)p_UID);
-          // This looks only at the root node's name. If that name differs from the passed type,
-          // the result is isEmpty; otherwise the root UID is returned.
+          // At the root: if its name differs from the passed type, the result is isEmpty;
+          // otherwise the root UID is returned.
           if (wParentName.theString != p_tNodeElem.theString) {
             /* Not found as opposite to empty or error. */
             wRslt = new RsltString();
@@ -1400,9 +1414,8 @@ namespace RG.XMLDB {
             break;
           }
           case XmlNodeType.DocumentType: {
-            // The DOCTYPE value is made from its PUBLIC and SYSTEM ids. Both are appended with no
-            // separator between them, e.g. "PUBLIC x" followed by "SYSTEM y" gives "PUBLIC xSYSTEM
-            // y".
+            // The DOCTYPE value is made from its PUBLIC and SYSTEM ids, separated by a space, e.g.
+            // "PUBLIC x SYSTEM y".
             wUID = "";
             wUID = p_aNode.OwnerDocument.DocumentType.PublicId;
             if (null != wUID) {
@@ -1410,7 +1423,7 @@ namespace RG.XMLDB {
             }
             wUID = p_aNode.OwnerDocument.DocumentType.SystemId;
             if (null != wUID) {
-              wValue += "SYSTEM " + wUID;
+              wValue += " SYSTEM " + wUID;
             }
             // Does node already exist?
             wRsltStr = getUID(ref p_aNode);
@@ -1897,11 +1910,11 @@ namespace RG.XMLDB {
       if (wRslt1.checkRslt(wChildNodeLst)) {
         if (wchildNodeLst.Count > 0) {
           wXMLNodeType = wchildNodeLst.Item(0).NodeType;
-          // Only the first child decides the mode. If it is text or an entity reference, the whole
-          // InnerText of the parent is stored as one value on the parent itself, and any element
-          // children after it are not written as nodes.
-          if (XmlNodeType.Text == wXMLNodeType || 
-              XmlNodeType.EntityReference == wXMLNodeType) {
+          // The first child decides the mode. If it is text or an entity reference and no element
+          // child follows, the whole InnerText of the parent is stored as one value on the parent
+          // itself; text mixed with elements is reported by the element mode below.
+          if ((XmlNodeType.Text == wXMLNodeType || 
+              XmlNodeType.EntityReference == wXMLNodeType) && null == p_aNode.SelectSingleNode("*")) {
             //PCDATA node uninterruptedly in parent node element.
             wRslt1 = writeTxtNode(p_aNode.InnerText, ref p_parentUID);
             if (wRslt1.isOK()) {
