@@ -21,7 +21,7 @@ namespace Tests
         [Fact]
         public void ProblemReportFilterMatchesEncodedValues()
         {
-            string pr = m_Env.Store("<ProbReport Title=\"Gr&amp;uuml;n\" Appl=\"R&amp;amp;D\" ProbStat=\"op\"/>");
+            string pr = m_Env.Store("<ProbReport Title=\"Gr&amp;uuml;n\" Appl=\"R&amp;amp;D\" Assignd=\"tester\" ProbStat=\"op\"/>");
             m_Env.Store("<ProbReport Title=\"Other\" Appl=\"Billing\" ProbStat=\"op\"/>");
             var ps = m_Env.Presets;
             using (var dial = Open(new frmPRSel(m_Env.XDB, true, ps.m_ApplLst, ps.m_PropStatLst, "tester", new PRSelPresets { m_ApplIdx = 2 })))
@@ -33,6 +33,61 @@ namespace Tests
                 lst.SelectedIndex = 0;
                 Ui.Get<Button>(dial, "butSelect").PerformClick();
                 Assert.Equal(pr, dial.m_RsltLst[0].val);
+            }
+        }
+
+        [Fact]
+        public void ListsFillOnTheUIThreadWhenShownOrRefreshed()
+        {
+            m_Env.Store("<ProbReport Title=\"Mine\" Appl=\"Billing\" Assignd=\"tester\" ProbStat=\"op\"/>");
+            m_Env.Store("<ProbReport Title=\"Other\" Appl=\"Billing\" Assignd=\"zoe\" ProbStat=\"op\"/>");
+            m_Env.Store("<Cmpgn Title=\"Camp\" Author=\"tester\"/>");
+            string ex = m_Env.Store("<TCExec Title=\"Run\" DateTime=\"2026-01-02T10:00\"/>");
+            string cm = m_Env.Store("<Cmpgn Title=\"C\"><TCSList><CmpgnTCSet Title=\"S\"><RefCTC RefUID=\"4\" Title=\"T\"/></CmpgnTCSet></TCSList></Cmpgn>");
+            XMLDB xDB = m_Env.XDB;
+            QNpresets ps = m_Env.Presets;
+            EventArgs none = EventArgs.Empty;
+            using (var dial = Open(new frmPRSel(xDB, true, ps.m_ApplLst, ps.m_PropStatLst, "tester", new PRSelPresets())))
+            {
+                Ui.Call(dial, "frmPRSel_Activated", null, none);
+                Assert.Equal(new[] { "Mine" }, Ui.Get<ListBox>(dial, "lstSel").Items.Cast<object>().Select(o => o.ToString()));
+            }
+            using (var dial = Open(new frmCmpSel(xDB, true, ps, ps.m_CmpgnStatLst, new CmpSelPresets("tester"))))
+            {
+                Ui.Call(dial, "frmTCSel_Activated", null, none);
+                Assert.Equal(1, Ui.Get<ListBox>(dial, "lstSel").Items.Count);
+            }
+            using (var dial = Open(new frmTCExSel(ref xDB, new ArrayList { ex }, ref ps)))
+            {
+                Ui.Call(dial, "frmTCExSel_Activated", null, none);
+                Assert.Equal(1, Ui.Get<ListView>(dial, "lstvTCEx").Items.Count);
+            }
+            using (var dial = Open(new frmCTCSel(xDB, cm, new CTCSelPresets(), ps)))
+            {
+                Ui.Call(dial, "frmCTCSel_Activated", null, none);
+                Assert.Equal(1, Ui.Get<ListView>(dial, "lstvTC").Items.Count);
+                Assert.False(Ui.Get<Button>(dial, "butSelect").Enabled);
+            }
+            using (var dial = Open(new frmFXSel(xDB, true, ps, "tester", new FXSelPresets(m_Env.Tools))))
+            {
+                m_Env.Store("<Fix Title=\"Patch\" Assignd=\"tester\" FixStat=\"as\"/>");
+                Ui.Get<Button>(dial, "butRefresh").PerformClick();
+                Assert.Equal(1, Ui.Get<ListBox>(dial, "lstSel").Items.Count);
+            }
+        }
+
+        [Fact]
+        public void CampaignWithoutTitleIsReportedAndNotListed()
+        {
+            m_Env.Store("<Cmpgn Author=\"tester\"/>");
+            var ps = m_Env.Presets;
+            using (var dial = Open(new frmCmpSel(m_Env.XDB, true, ps, ps.m_CmpgnStatLst, new CmpSelPresets("tester"))))
+            {
+                bool shown = false;
+                Ui.WithAnswers(() => Ui.Call(dial, "fillSel"),
+                    f => { if (f == dial) return false; shown = true; return Ui.Press(f, "OK"); });
+                Assert.True(shown);
+                Assert.Empty(Ui.Get<ListBox>(dial, "lstSel").Items);
             }
         }
 

@@ -22,7 +22,7 @@ namespace Tests
         public void OpenedReportShowsItsValues()
         {
             new Env();
-            m_Env.Store("<ProbReport Title=\"Crash &amp; burn\" Appl=\"Billing\" Assignd=\"anna\" Author=\"tester\" DateTime=\"2026-12-01T09:30\" Fctn=\"Invoice\" ProbCode=\"A\" ProbStat=\"op\" PVCSNum=\"17\" SoftRel=\"1.0\">"
+            m_Env.Store("<ProbReport Title=\"Crash &amp; burn\" Appl=\"Billing\" Assignd=\"tester\" Author=\"tester\" DateTime=\"2026-12-01T09:30\" Fctn=\"Invoice\" ProbCode=\"A\" ProbStat=\"op\" PVCSNum=\"17\" SoftRel=\"1.0\">"
                 + "<Desc>Saving crashes.</Desc><RefTCEx RefUID=\"5\" Title=\"Run 1\"/><SysConfigRef>Standard</SysConfigRef></ProbReport>");
             using (var frm = new frmProbRep())
             {

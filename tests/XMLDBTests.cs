@@ -134,6 +134,39 @@ namespace Tests
         }
 
         [Fact]
+        public void MalformedDefinitionsAreReportedNotThrown()
+        {
+            string cwd = Directory.GetCurrentDirectory(), dir = Path.Combine(cwd, "badcfg");
+            Directory.CreateDirectory(dir);
+            foreach (string f in new[] { "QNConfig.xml", "QNDefs.xml", "QNProjDat.xml" })
+                File.Copy(f, Path.Combine(dir, f), true);
+            try
+            {
+                Directory.SetCurrentDirectory(dir);
+                foreach (string f in new[] { "QNDefs.xml", "QNProjDat.xml" })
+                {
+                    File.Copy(Path.Combine(cwd, f), f, true);
+                    File.WriteAllText(f, "<Broken>");
+                    Assert.True(new QNpresets(m_Env.Tools).notOK());
+                    File.Copy(Path.Combine(cwd, f), f, true);
+                }
+            }
+            finally { Directory.SetCurrentDirectory(cwd); }
+
+            var doc = new RsltXMLDoc();
+            doc.m_xDoc.LoadXml("<L><Def><Lbl>a</Lbl><Val>1</Val></Def><Def><Lbl>b</Lbl></Def></L>");
+            DataLst lst = m_Env.Tools.getXDefLst(ref doc, "/L/Def");
+            Assert.True(lst.notOK());
+            Assert.Single(lst);
+            var combo = new System.Windows.Forms.ComboBox();
+            DataLst one = new DataLst();
+            one.Add(new DatLstEntry("a", "1"));
+            m_Env.Tools.fillUpCombo(ref combo, ref one, 0);
+            m_Env.Tools.remByDataLstVal(ref combo, ref one, "1");
+            Assert.Equal(0, combo.Items.Count);
+        }
+
+        [Fact]
         public void UIDsAreDistinctDigits()
         {
             var c = new UIDClient(m_Env.Presets.m_UIDsrvLoc);

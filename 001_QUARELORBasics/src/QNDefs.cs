@@ -423,12 +423,12 @@ namespace QUARELOR.Basics
         public const string confAuthorPth = "/QNConfig/Author";
         #endregion public const string confAuthorPth = "/QNConfig/Author";
 
-        #region public const string confApplPth = "/QNConfig/Author";
+        #region public const string confApplPth = "/QNConfig/Appl";
         /// <summary>
-        ///  = "/QNConfig/Author";
+        ///  = "/QNConfig/Appl";
         /// </summary>
-        public const string confApplPth = "/QNConfig/Author";
-        #endregion public const string confApplPth = "/QNConfig/Author";
+        public const string confApplPth = "/QNConfig/Appl";
+        #endregion public const string confApplPth = "/QNConfig/Appl";
 
         #region public const string confDBNamePth = "/QNConfig/DB/Name";
         /// <summary>

@@ -64,6 +64,7 @@ namespace QUARELOR.Basics
             
             wTxtWin.TopMost = true;
             wTxtWin.ShowDialog();
+            wTxtWin.Dispose();
         } // end dispExcp
 
     
@@ -97,6 +98,7 @@ namespace QUARELOR.Basics
                     + p_Res.getRsltStatVal());
             wTxtWin.TopMost = true;
             wTxtWin.ShowDialog();
+            wTxtWin.Dispose();
         } // end dispError
 
         /// <summary>

@@ -89,9 +89,9 @@ namespace QUARELOR.Basics {
 			}
 
 			if (isOK()) {
-				// The same document object is reloaded for each file, so each loader reads only
-				// the file loaded just before it.
-				xDoc.m_xDoc.Load("QNDefs.xml");
+				// A new document is loaded for each file, so each loader reads only the file loaded
+				// just before it, and a missing or malformed file sets the status.
+				xDoc = new RsltXMLDoc("QNDefs.xml");
 				if (xDoc.notOK()) {
 					base.setRsltStat(xDoc);
 				}
@@ -102,7 +102,7 @@ namespace QUARELOR.Basics {
 			}
 
 			if (isOK()) {
-				xDoc.m_xDoc.Load("QNProjDat.xml");
+				xDoc = new RsltXMLDoc("QNProjDat.xml");
 				if (xDoc.notOK()) {
 					base.setRsltStat(xDoc);
 				}

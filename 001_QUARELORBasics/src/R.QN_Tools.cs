@@ -307,7 +307,7 @@ namespace QUARELOR.Basics
 				for(;vIx<vCnt;vIx++) 
 				{
 					vXNd=vXNLst.Item(vIx);
-					vsRes=(RsltXMLNode)vXNd.SelectSingleNode("Lbl");
+					vsRes=((RsltXMLNode)vXNd).getSubNode("Lbl");
 					if(vsRes.notOK()) 
 					{
 						vRslt.setRsltStat(vsRes,"Node 'Lbl' not found.");
@@ -316,7 +316,7 @@ namespace QUARELOR.Basics
 					else
 					{
 						vLbl=vsRes.textFromHtml;
-						vsRes=(RsltXMLNode)vXNd.SelectSingleNode("Val");
+						vsRes=((RsltXMLNode)vXNd).getSubNode("Val");
 						if(vsRes.notOK()) 
 						{
 							vRslt.setRsltStat(vsRes,"Node 'Val' not found.");
@@ -355,7 +355,7 @@ namespace QUARELOR.Basics
 		} // reFillUpCombo
 
 		/// <summary>
-		/// After a removal, the combo is rebuilt and its first entry is selected.
+		/// After a removal, the combo is rebuilt and its first entry, if any is left, is selected.
 		/// </summary>
 		public void remByDataLstVal(ref ComboBox p_CBox,ref DataLst p_DLst,string p_AVal)
 		{
@@ -363,7 +363,7 @@ namespace QUARELOR.Basics
 			if(vIx>-1) 
 			{
 				p_DLst.RemoveAt(vIx);
-				reFillUpCombo(ref p_CBox,ref p_DLst,0);
+				reFillUpCombo(ref p_CBox,ref p_DLst,p_DLst.Count>0 ? 0 : -1);
 			}
 		} // remByDataLstVal
 

@@ -235,8 +235,8 @@ namespace QUARELOR.Basics
 		} // fillLst
 	
 		/// <summary>
-		/// Runs on a worker thread from butRefresh_Click, and directly from init. It re-enables
-		/// Refresh when done.
+		/// Runs from butRefresh_Click and from init, on the UI thread. It re-enables Refresh when
+		/// done.
 		/// </summary>
 		private void fillSel()
 		{
@@ -328,8 +328,6 @@ namespace QUARELOR.Basics
 
 		private void init()
 		{
-			// Turned off so that fillSel can update controls from the refresh thread.
-			Control.CheckForIllegalCrossThreadCalls =false;
 			m_QNphrase = QNphrase.getLocalPhrases();
 			m_GUIserv=new QNGUIservice(m_QNphrase);
 			m_QNTools=new QNTools();
@@ -606,10 +604,18 @@ namespace QUARELOR.Basics
 			// The assignee is not stored here.
 			m_SelPresets.m_ApplIdx=comboAppl.SelectedIndex;
 			m_SelPresets.m_FixStatIdx=comboFixStat.SelectedIndex;
-			// The list is loaded on a separate thread so the dialog stays responsive. Both buttons
-			// stay disabled until fillSel or a new selection enables them again.
-			Thread thrdRefresh=new Thread(new ThreadStart(fillSel));
-			thrdRefresh.Start();
+			// The list is loaded on the UI thread, which alone may change the controls. Both buttons
+			// stay disabled until fillSel or a new selection enables them again; a failed load is
+			// shown and Refresh enabled again.
+			try
+			{
+				fillSel();
+			}
+			catch (Exception excp)
+			{
+				handleExcp(excp);
+				butRefresh.Enabled=true;
+			}
 		} // butRefresh_Click
 
 		private void lstSel_SelectedIndexChanged(object sender, System.EventArgs e)

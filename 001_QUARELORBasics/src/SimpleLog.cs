@@ -89,20 +89,22 @@ namespace QUARELOR.Basics
 		/// <param name="p_Excp">A reference to the exception.</param>
 		public void write2Log(ref Exception p_Excp)
 		{
-			// This overload takes no lock, unlike the other two, so it can interleave with
-			// concurrent writes.
-			string s = System.DateTime.Now.ToLongTimeString() + " Exception report:";
-			StreamWriter tDis = File.AppendText(m_FileName);
+			// Locked like the other two overloads, so writes of one log do not interleave.
+			lock (this)
+			{
+				string s = System.DateTime.Now.ToLongTimeString() + " Exception report:";
+				StreamWriter tDis = File.AppendText(m_FileName);
 
-			tDis.WriteLine(s);
-			tDis.WriteLine("Exception '" + p_Excp.GetType().ToString() + "'");
-			tDis.WriteLine("  at '" + p_Excp.TargetSite + "':");
-			tDis.WriteLine("'" + p_Excp.Message + "'");
-			tDis.WriteLine("Stack: ");
-			tDis.WriteLine(p_Excp.StackTrace);
+				tDis.WriteLine(s);
+				tDis.WriteLine("Exception '" + p_Excp.GetType().ToString() + "'");
+				tDis.WriteLine("  at '" + p_Excp.TargetSite + "':");
+				tDis.WriteLine("'" + p_Excp.Message + "'");
+				tDis.WriteLine("Stack: ");
+				tDis.WriteLine(p_Excp.StackTrace);
 
-			tDis.Flush();
-			tDis.Close();
+				tDis.Flush();
+				tDis.Close();
+			}
 		}
 	}
 }

@@ -101,9 +101,8 @@ namespace QUARELOR.Basics
 		public void reset( )
 		{
 			m_elapsedTicks = 0;
-			// Does not stop the timer; a running span would keep counting from its old start, but
-			// that start is cleared here, so it is lost.
-			m_startedTime = new System.DateTime(0);
+			// Does not stop the timer; a running span starts again from now.
+			m_startedTime = Enabled ? DateTime.UtcNow : new System.DateTime(0);
 		}
 
 		public long getElapsedTicks( )

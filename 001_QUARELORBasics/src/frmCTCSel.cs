@@ -335,9 +335,10 @@ namespace QUARELOR.Basics
 				handleErr(l_Res, this.m_Presets.m_QNphrase.errCmpgnLoadFailed);
 			}
 
-			// Buttons are re-enabled even after a load error so the user can retry or cancel.
+			// Buttons are re-enabled even after a load error so the user can retry or cancel; Select
+			// only for a selected case row.
 			this.butCancel.Enabled = true;
-			this.butSelect.Enabled = true;
+			lstvTC_SelectedIndexChanged(this, EventArgs.Empty);
 			this.butRefresh.Enabled = true;
 		}
 
@@ -415,9 +416,6 @@ namespace QUARELOR.Basics
 		}
 		private void init()
 		{
-			// Needed because fillLst fills the list view from a background thread.
-			Control.CheckForIllegalCrossThreadCalls = false;
-
 			setClrs();
 
 			m_GUIserv = new QNGUIservice(m_Presets.m_QNphrase);
@@ -895,14 +893,11 @@ namespace QUARELOR.Basics
 			//
 			if(m_DialIsNew)
 			{
-				// Cleared before the thread starts so a later activation never loads the list a
-				// second time.
+				// Cleared before the load so a later activation never loads the list a second time.
 				m_DialIsNew = false;
 
-				//to improve performance --> take xml filling to a thread
-
-				Thread l_pT = new Thread (new ThreadStart (fillLst));
-				l_pT.Start();
+				// The list is filled on the UI thread, which alone may change the controls.
+				fillLst();
 			}
 		}
 
@@ -945,8 +940,7 @@ namespace QUARELOR.Basics
 			//--- first clear lstv
 			this.lstvTC.Items.Clear();
 
-			Thread l_pT = new Thread (new ThreadStart (fillLst));
-			l_pT.Start();
+			fillLst();
 
 		}
 

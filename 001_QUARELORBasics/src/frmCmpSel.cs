@@ -101,9 +101,8 @@ namespace QUARELOR.Basics
                RsltString cmpTit  = m_xDB.getAttrValFromHtml(cmpHTML, "Title");
                if(!this.checkRslt(cmpTit))
                {
-                  // A failed title lookup ends the loop early by pushing i to cnt. Rows from that
-                  // index on stay null, yet the fill loop below still walks all cnt rows, so those
-                  // entries get null label and content.
+                  // A failed title lookup ends the loop early by pushing i to cnt; it is shown
+                  // below and the list stays empty, as for a failed list.
                   i = cnt;
                }
                else
@@ -111,6 +110,11 @@ namespace QUARELOR.Basics
                   idxHTML_Ent[i, 0] = (string)cmpTit;
                   idxHTML_Ent[i, 1] = cmpHTML;
                }
+            }
+            if(this.notOK())
+            {
+               m_GUIserv.dispError(this);
+               return;
             }
             // now sort them;
             DataLst.simplSort(ref idxHTML_Ent);
@@ -209,11 +213,6 @@ namespace QUARELOR.Basics
         {
            try
            {
-              // Turned off because fillSel runs on a worker thread and touches lstSel, the combos
-              // and butRefresh directly; with the check on, those calls would throw
-              // InvalidOperationException.
-              System.Windows.Forms.Control.CheckForIllegalCrossThreadCalls = false;
-
               m_Rslt = new Rslt();
               this.setClrs();
               m_DialIsNew = true;
@@ -494,12 +493,10 @@ namespace QUARELOR.Basics
 			if(this.m_DialIsNew)
 			{
 				this.m_DialIsNew = false;
-            Thread myThread;
-            // Loading runs off the UI thread so the dialog can show before the store is read.
-            // m_DialIsNew is cleared first, so a later activation (for instance after a message
-            // box) does not start a second load.
-            myThread = new Thread(new ThreadStart(fillSel));
-            myThread.Start();
+            // Loading runs once the dialog shows, on the UI thread, which alone may change the
+            // controls. m_DialIsNew is cleared first, so a later activation (for instance after a
+            // message box) does not start a second load.
+            fillSel();
 			}
 		}
 
@@ -545,9 +542,7 @@ namespace QUARELOR.Basics
 			this.m_SelPresets.m_Owner = this.txtOwner.Text;
 			this.m_SelPresets.m_SoftRelIdx = comboSoftRel.SelectedIndex;
 			this.m_SelPresets.m_StatIdx = comboStat.SelectedIndex;
-         Thread myThread;
-         myThread = new Thread(new ThreadStart(fillSel));
-         myThread.Start();
+         fillSel();
 		}
 
 		private void lstSel_SelectedIndexChanged(object sender, System.EventArgs e)

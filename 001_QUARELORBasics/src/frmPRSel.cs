@@ -127,10 +127,12 @@ namespace QUARELOR.Basics {
 			// Filter values are HTML-encoded as the attribute text is stored.
 			string sAppl = SFormatter.encodeHTML(m_QNTools.getComboSelVal(ref this.comboAppl));
 			string sStat = SFormatter.encodeHTML(m_QNTools.getComboSelVal(ref this.comboProbStat));
-			// An empty combo value means no filter on that attribute; with neither set, every
+			string sUser = SFormatter.encodeHTML(this.txtUser.Text);
+			// An empty combo value or user means no filter on that attribute; with none set, every
 			// problem report is fetched.
 			if(sAppl.Length > 0)iFlt++;
 			if(sStat.Length > 0)iFlt++;
+			if(sUser.Length > 0)iFlt++;
 			if(iFlt < 1){
 				xRes = this.m_xDB.getNodes(xNode);
 			}//if not filter -> get all problem reports
@@ -151,6 +153,12 @@ namespace QUARELOR.Basics {
 					qVal[1] = sStat;
 					qVals.Add(qVal);
 				}//if filter ProbStat
+				if(sUser.Length > 0){
+					qVal = new string[2];
+					qVal[0] = "Assignd";
+					qVal[1] = sUser;
+					qVals.Add(qVal);
+				}//if filter assignee
 				//second: retrieve docs.
 				xRes = this.m_xDB.getNodesByAttr(xNode, qVals);
 			}//else if filtering
@@ -167,8 +175,6 @@ namespace QUARELOR.Basics {
 		}//HandleExcp
 
 		private void init(){
-			//do it this way not to get 'thread bound to different object' errors.
-			Control.CheckForIllegalCrossThreadCalls = false;
 			this.m_QNTools		= new QNTools();
 			this.m_QNphrase		= m_QNTools.m_QNphrase;
 			this.m_GUIserv		= new QNGUIservice(m_QNphrase);
@@ -371,11 +377,9 @@ namespace QUARELOR.Basics {
 		private void frmPRSel_Activated(object sender, System.EventArgs e) {
 			if(this.m_DialIsNew){
 				this.m_DialIsNew = false;
-				// Loading runs on a separate thread because reading every title from the store
-				// takes time.
-				System.Threading.Thread T = new System.Threading.Thread(new System.Threading.ThreadStart(this.fillSel));
-				T.Start();
-			}//threading refresh - this one takes time.
+				// Loading runs on the UI thread, which alone may change the controls.
+				this.fillSel();
+			}//refresh
 		}//frmPRSel_Activated
 
 		private void butSelect_Click(object sender, System.EventArgs e){
@@ -404,8 +408,7 @@ namespace QUARELOR.Basics {
 			this.butSelect.Enabled	= false;
 			this.m_SelPresets.m_ApplIdx = this.comboAppl.SelectedIndex;
 			this.m_SelPresets.m_ProbStatIdx = this.comboProbStat.SelectedIndex;
-			System.Threading.Thread T = new System.Threading.Thread(new System.Threading.ThreadStart(this.fillSel));
-			T.Start();
+			this.fillSel();
 		}//butRefresh_Click
 
 		private void lstSel_SelectedIndexChanged(object sender, System.EventArgs e) {

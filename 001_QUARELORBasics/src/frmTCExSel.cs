@@ -188,8 +188,6 @@ namespace QUARELOR.Basics
 
 		private void init()
 		{
-			// Needed because fillLst runs on a worker thread and adds list items directly.
-			Control.CheckForIllegalCrossThreadCalls = false;
 			setClrs();
 			this.m_GUIserv = new QNGUIservice(this.m_Presets.m_QNphrase);
 			this.m_Rslt = new Rslt();
@@ -363,10 +361,9 @@ namespace QUARELOR.Basics
 			if(m_DialIsNew)
 			{
 				this.m_DialIsNew = false;
-				// Filling runs on a separate thread so the dialog shows before the record lookups
-				// finish.
-				Thread tWork = new Thread(new ThreadStart(this.fillLst));
-				tWork.Start();
+				// Filling runs once the dialog shows, on the UI thread, which alone may change the
+				// controls.
+				this.fillLst();
 			}
 		}
 

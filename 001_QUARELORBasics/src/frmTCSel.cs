@@ -693,8 +693,8 @@ namespace QUARELOR.Basics {
 			try {
 
 				this.init(p_TCType);
-				// Sets have no priority, so that filter is hidden. butRefresh_Click still stores
-				// its SelectedIndex.
+				// Sets have no priority, so that filter is hidden, and butRefresh_Click keeps the
+				// stored priority.
 				if (!m_isNotTCSet) {
 					this.lblPrio.Visible = false;
 					this.comboTCPriority.Visible = false;
@@ -779,7 +779,9 @@ namespace QUARELOR.Basics {
 			this.butSelect.Enabled = false;
 
 			this.m_SelPresets.m_ApplIdx = this.comboAppl.SelectedIndex;
-			this.m_SelPresets.m_PrioIdx = this.comboTCPriority.SelectedIndex;
+			if (this.m_isNotTCSet) {
+				this.m_SelPresets.m_PrioIdx = this.comboTCPriority.SelectedIndex;
+			}
 			this.m_SelPresets.m_SectIdx = this.comboSection.SelectedIndex; 
 			this.m_SelPresets.m_RelIdx = this.comboRel.SelectedIndex;
 			this.m_SelPresets.m_TCTypeIdx = this.comboTCType.SelectedIndex;
