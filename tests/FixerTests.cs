@@ -137,6 +137,21 @@ namespace Tests
                 Ui.WithAnswers(() => Ui.Call(frm, "menuSave_Click", null, EventArgs.Empty), f => Ui.Press(f, "OK"));
                 Assert.Equal(Ui.Get<QNpresets>(frm, "m_Presets").m_ClrStatErr, Ui.Get<TextBox>(frm, "txtMyStat").BackColor);
                 Assert.Equal("1.0", Stored(m_Fix).DocumentElement.GetAttribute("ProbRel"));
+                Ui.WithAnswers(() => Ui.Call(frm, "butAction_Click", null, EventArgs.Empty), f => Ui.Press(f, "OK"));
+                Assert.Equal("as", Ui.Get<string>(frm, "m_FxStat"));
+            }
+        }
+
+        [Fact]
+        public void FileMenuItselfOpensNoDialog()
+        {
+            using (var frm = new frmFixer())
+            {
+                frm.Show();
+                bool opened = false;
+                Ui.WithAnswers(() => Ui.Get<MenuItem>(frm, "menuFile").PerformClick(),
+                    f => { if (f == frm) return false; opened = true; f.DialogResult = DialogResult.Cancel; return true; });
+                Assert.False(opened);
             }
         }
     }

@@ -12,12 +12,6 @@ namespace Tests
         readonly Env m_Env;
         public ProbTrkTests(Env env) { m_Env = env; }
 
-        static void WaitFor(Func<bool> done)
-        {
-            DateTime end = DateTime.Now.AddSeconds(20);
-            while (!done() && DateTime.Now < end) { Application.DoEvents(); System.Threading.Thread.Sleep(50); }
-        }
-
         [Fact]
         public void OpenedReportShowsItsValues()
         {
@@ -28,7 +22,6 @@ namespace Tests
             {
                 frm.Show();
                 Ui.WithAnswers(() => Ui.Call(frm, "menuOpenPR_Click", null, EventArgs.Empty), Ui.PickFirst<frmPRSel>);
-                WaitFor(() => Ui.Get<TextBox>(frm, "txtProbTitle").Text != "");
                 Assert.Equal("Crash & burn", Ui.Get<TextBox>(frm, "txtProbTitle").Text);
                 Assert.Equal("2026-12-01", Ui.Get<TextBox>(frm, "txtDate").Text);
                 Assert.Equal("09:30", Ui.Get<TextBox>(frm, "txtTime").Text);

@@ -273,9 +273,8 @@ namespace QUARELOR.DataMiner
                 for ( i=0; i < aCount; i++ )
                 {
                     aChildChildList = m_xDB.getUIDLstByParent( pChildChildElemName, aChildUIDList[i] );
-                    // Unlike getCmpgnTCsLst, the first failing child stops the walk, and the error
-                    // is recorded on the child list rather than the returned one, so the caller
-                    // gets a partial list without an error.
+                    // Unlike getCmpgnTCsLst, the first failing child stops the walk; the error is
+                    // recorded on the child list and passed on with the returned one below.
                     if ( aChildUIDList.checkRslt( aChildChildList ) )
                     {
                         aRsltList.join( aChildChildList );
@@ -285,6 +284,11 @@ namespace QUARELOR.DataMiner
                         i = aCount;          
                     }
                 }
+            }
+            // A failed lookup, of the children or of theirs, marks the returned list failed.
+            if ( aChildUIDList.notOK() )
+            {
+                aRsltList.setRsltStat( aChildUIDList );
             }
 
             return aRsltList;

@@ -587,7 +587,6 @@ namespace  QUARELOR.Fixer
 																					 this.menuItem3,
 																					 this.menuExit});
 			this.menuFile.Text = "File";
-			this.menuFile.Click += new System.EventHandler(this.menuOpen_Click);
 			// 
 			// menuOpen
 			// 
@@ -1286,9 +1285,13 @@ namespace  QUARELOR.Fixer
 		if( m_FxStat.CompareTo("as") == 0 )
 			{
 			// The status is set before saving, so the saved document carries the new status. If
-			// the save fails, m_FxStat keeps the new value even though the database does not.
+			// the save fails, m_FxStat goes back to the stored value.
 			m_FxStat         = "fx";
 			rslt             = saveFix(ref m_FxStat );
+			if( rslt.notOK() )
+				{
+				m_FxStat     = "as";
+				}
 			}
 		else if( m_FxStat.CompareTo("fx") == 0 )
 			{
@@ -1304,7 +1307,8 @@ namespace  QUARELOR.Fixer
 			rslt             = saveFix(ref m_FxStat);
 				
 			// The problem report is updated only after the fix saves. A failure in setPRStat or
-			// assignFixBack comes after the "rt" save, which stays in place.
+			// assignFixBack comes after the "rt" save, which stays in place; a failed save keeps
+			// the stored "fx".
 			if( rslt.isOK() )
 				{
 				rStr           = setPRStat( ref m_FxStat );
@@ -1313,12 +1317,16 @@ namespace  QUARELOR.Fixer
 					rslt  = m_QNDM.assignFixBack(rStr.theString,ref m_Presets.m_Author);
 					}
 				}
+			else
+				{
+				m_FxStat     = "fx";
+				}
 			}
 
 			if( rslt.isOK() )
 			{
 			// The status label and button text are refreshed only on success. After a failure they
-			// keep their old values while m_FxStat may already have changed.
+			// keep their old values; m_FxStat has changed only where the "rt" save succeeded.
 			rStr            = m_Presets.m_FixStatLst.getLabelByVal( m_FxStat );
 			txtStatus.Text  = rStr.theString;
 			setButStat( );

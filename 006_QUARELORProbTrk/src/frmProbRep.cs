@@ -559,11 +559,9 @@ namespace QUARELOR.ProbTrk {
       if (0 < theCount) {
         DatLstEntry		  theValEntry = theValLst[0];
         this.m_loadUID = theValEntry.val ;
-        // The report is read on a separate thread so the form stays responsive during the database
-        // fetch; the chosen UID is passed through m_loadUID rather than as an argument, so a
-        // second pick before the first load ends replaces the value the running thread reads.
-        System.Threading.Thread theLoading = new Thread(new ThreadStart(loadPRloader));
-        theLoading.Start();
+        // The report is read on the UI thread, which alone may change the controls; the chosen
+        // UID is passed through m_loadUID, and the load ends before another report can be picked.
+        loadPRloader();
       }
 
 			p_dialPRSel.Dispose();
@@ -596,9 +594,6 @@ namespace QUARELOR.ProbTrk {
 		}
 		
 		private void init(){
-      // Child controls are written from the loader thread started in handlePRSelDial, so the
-      // cross-thread check is turned off for the whole process before any control is touched.
-      Control.CheckForIllegalCrossThreadCalls = false ;
       Rslt theRslt = new Rslt(RsltStatVal.isOK);
 			m_Logger		= new SimpleLog("ProbRep") ;
 			m_QNTools		= new QNTools();
@@ -739,8 +734,7 @@ namespace QUARELOR.ProbTrk {
 		}
 
 		/// <summary>
-		/// Runs on the worker thread; exceptions are caught here because an unhandled one on this
-		/// thread would end the process.
+		/// Runs on the UI thread; exceptions are caught and shown here.
 		/// </summary>
 		private void loadPRloader() {
       Rslt m_Rslt = new Rslt();

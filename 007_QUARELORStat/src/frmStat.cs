@@ -1246,10 +1246,10 @@ namespace QUARELOR.Stat
         t_LastPos = t_Dialog.FileName.Length;
         ret.Add(t_Dialog.FileName.Substring(0, t_LastPos - 4));
         ret.Add(t_Dialog.FileName.Substring(t_LastPos - 4, 4));
-        t_Dialog.Dispose();
       }
       else
         setAppStat(AppStat.isOK);
+      t_Dialog.Dispose();
       return ret;
     }
     private void setLabels()
