@@ -66,7 +66,7 @@ namespace Tests
         }
 
         [Fact]
-        public void CampaignWithoutSetsExportsItselfAlone()
+        public void CampaignWithoutSetsExportsItselfAloneAndAMissingSetFails()
         {
             new Env(); // only this campaign
             string cm = m_Env.Store("<Cmpgn Title=\"Lonely\" Author=\"tester\"/>");
@@ -77,6 +77,12 @@ namespace Tests
                 Ui.Get<QNpresets>(frm, "m_Presets").m_ExpPth = dir;
                 Ui.WithAnswers(() => Ui.Get<Button>(frm, "butExpCmpg").PerformClick(), f => Ui.PickFirst<frmCmpSel>(f) || Ui.AcceptFolder(f));
                 Assert.Equal(new[] { cm + ".xml" }, Directory.GetFiles(dir).Select(Path.GetFileName));
+
+                // a linked set missing from the store fails the export
+                new Env();
+                m_Env.Store("<Cmpgn Title=\"Missing set\" Author=\"tester\"><TCSList><CmpgnTCSet RefUID=\"424299\" Title=\"Gone\"/></TCSList></Cmpgn>");
+                Ui.WithAnswers(() => Ui.Get<Button>(frm, "butExpCmpg").PerformClick(), f => Ui.PickFirst<frmCmpSel>(f) || Ui.AcceptFolder(f) || Ui.Press(f, "OK"));
+                Assert.Equal(Ui.Get<QNpresets>(frm, "m_Presets").m_ClrStatErr, Ui.Get<TextBox>(frm, "txtStat").BackColor);
             }
         }
 

@@ -400,7 +400,9 @@ namespace QUARELOR.CollabMgr
 				else
 				{
 					// Setting the counter to the limit ends the loop after the first document that
-					// fails to load; documents already written stay in the folder.
+					// fails to load; documents already written stay in the folder. A document
+					// missing from the store (empty) fails the export too.
+					reslt.setInError(m_QNphrase.errLoadFailed);
 					i = imax;    // exit
 				} // endif
 			} // endfor
