@@ -145,7 +145,6 @@ namespace Tests
                 Directory.SetCurrentDirectory(dir);
                 foreach (string f in new[] { "QNDefs.xml", "QNProjDat.xml" })
                 {
-                    File.Copy(Path.Combine(cwd, f), f, true);
                     File.WriteAllText(f, "<Broken>");
                     Assert.True(new QNpresets(m_Env.Tools).notOK());
                     File.Copy(Path.Combine(cwd, f), f, true);

@@ -333,10 +333,7 @@ namespace RG.XMLDB
 			SetList	retVal;
 			Rslt	aLookups = new Rslt(true);
 
-			RsltString aRsltStr = new RsltString();
-			// The status starts as empty, so an attribute search that finds no nodes returns a
-			// list marked empty.
-			aRsltStr.setRsltStat(RsltStatVal.isEmpty, "");
+			RsltString aRsltStr;
 	
 			aLst = getNodesByAttr(p_ElemType, p_AttrSet);
 			
