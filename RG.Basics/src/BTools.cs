@@ -21,10 +21,10 @@ namespace RG.Basics {
 			info = _ass.GetCustomAttributes(typeof (AssemblyTitleAttribute),true);
             // Throws IndexOutOfRangeException when the calling assembly has no
             // AssemblyTitleAttribute.
-            AssemblyTitleAttribute refs1  = (AssemblyTitleAttribute) info[0];
-			ret  = refs1.Title;
-			AssemblyName refs2 = _ass.GetName();
-			ret += " V" + refs2.Version;
+            AssemblyTitleAttribute titleAttr  = (AssemblyTitleAttribute) info[0];
+			ret  = titleAttr.Title;
+			AssemblyName assName = _ass.GetName();
+			ret += " V" + assName.Version;
 
 			return ret;
 		}
@@ -36,8 +36,8 @@ namespace RG.Basics {
 			string ret;
 
 			info = _ass.GetCustomAttributes(typeof (AssemblyCopyrightAttribute),true);
-			AssemblyCopyrightAttribute  refs  = (AssemblyCopyrightAttribute) info[0];
-			ret  = refs.Copyright;
+			AssemblyCopyrightAttribute  copyrightAttr  = (AssemblyCopyrightAttribute) info[0];
+			ret  = copyrightAttr.Copyright;
 
 			return ret;
 		}

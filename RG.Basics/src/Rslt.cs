@@ -480,8 +480,7 @@ namespace RG.Basics {
 		/// <summary>returns a reference of informations which are enveloped in this container.</summary>
 		/// <returns>Rslt a clone of the encapsulated Rslt object</returns>
 		public Rslt getRslt() {
-			// The cast is redundant; Rslt.getRslt already returns a separate Rslt copy.
-			return (Rslt) m_Rslt.getRslt();
+			return m_Rslt.getRslt();
 		}
 
 		/// <summary> Compares the return status against a given status code. </summary>
@@ -925,7 +924,7 @@ namespace RG.Basics {
 		private int				m_ColSize    = -1;			// Number of attributes per row
 
 		/// <summary>
-		/// Stored but not read by the shown code; the row count always comes from Count.
+		/// Stored but never read; the row count always comes from Count.
 		/// </summary>
 		private int				m_RowSize    = -1;			// Number of records
 

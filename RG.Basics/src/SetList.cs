@@ -69,7 +69,6 @@ public class SetList : RsltLst
     // The status stays notInit even though the elements are copied, so isOK() is false until Add,
     // join or setOK is called.
     init();
-    int lCount = p_Coll.Count;
   }
   
   
@@ -155,7 +154,7 @@ public class SetList : RsltLst
   /// <param name="p_aLst"></param>
   public void intersect(SetList p_aLst)
   {
-    int len;
+    int cmp;
     int iThis, iArgm, lenThis, lenArgm;
     string strThis, strArgm;
     // The comparison here is culture-invariant, and both lists are sorted by the same comparer.
@@ -177,13 +176,13 @@ public class SetList : RsltLst
     {
       strArgm = p_aLst[iArgm];
       strThis = this[iThis];
-      len = lCompare.Compare(strThis, strArgm);
-      if(len < 0)
+      cmp = lCompare.Compare(strThis, strArgm);
+      if(cmp < 0)
       {
         RemoveAt(iThis);
         lenThis = Count;
       }
-      else if(len == 0)
+      else if(cmp == 0)
       {
         // Duplicates pair one to one. For example, ["a","a"] intersected with ["a"] keeps a single
         // "a", because the second "a" is removed in the trailing loop.
