@@ -680,7 +680,7 @@ namespace RG.SQL
             tStatement += p_TailStmnt;
 
             // KeyColumn does not have a name for return RsltTable
-            tArray = (SetList)(Rslt2DArray)this.execRead(ref tStatement, 
+            tArray = (SetList)this.execRead(ref tStatement, 
                                               ref tKA);
 
             if (tArray.notOK())
