@@ -8,10 +8,10 @@ namespace RG.XMLDB
 
     public RG.Basics.RsltString addLock()
       {
-      var rResult = new RG.Basics.RsltString();
+      RG.Basics.RsltString rResult = new RG.Basics.RsltString();
       // A lock is only issued when no "Lock" attribute is found; otherwise the returned result is
       // the fresh, empty one.
-      var oRet = getAttrVal("Lock");
+      RG.Basics.RsltString oRet = getAttrVal("Lock");
       if (oRet.notOK() == true)
         {
         rResult = m_xDB.m_UIDServ.getUID();
@@ -236,7 +236,7 @@ namespace RG.XMLDB
       // "InErrorDummy", so the object is usable and carries the status.
       if (xResult.notOKorEmpty() == true || xResult.getRowNum() < 1)
       {
-      var sENodeName = "InErrorDummy";
+      string sENodeName = "InErrorDummy";
       base.init(ref sENodeName);
       setRsltStat(xResult);
       if (isOK() == true)

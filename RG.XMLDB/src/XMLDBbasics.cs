@@ -761,8 +761,7 @@ namespace RG.XMLDB {
       // the catch turns that into a count of zero and the node gets a new UID.
       try {
         wAttrCnt = wAttrCol.Count;
-      } catch (Exception ex){
-        string wErrMsg = ex.Message;
+      } catch (Exception){
         wAttrCnt = 0;
       }    
 
@@ -797,8 +796,8 @@ namespace RG.XMLDB {
     /// </returns>
     public SetList getNodes(string p_ElemType) {
       SetList wResultLst;
-      // Only element nodes are listed; the value 1 is XmlNodeType.Element.
-      int    wNodeType = 1;
+      // Only element nodes are listed.
+      int    wNodeType = (int)XmlNodeType.Element;
       string wField    = "UID";
 
       string wQtail = " FROM Node";
@@ -870,7 +869,7 @@ namespace RG.XMLDB {
                  " = '" +
                  m_DB.escapeStr2((string)p_AttrSet.getCell(1, wI)) +
                  "' )"; 
-        wResultLst = m_DB.getKeys(ref wField3, ref wQtail); ;
+        wResultLst = m_DB.getKeys(ref wField3, ref wQtail);
         if (wResultLst.notOK()) {
           wI = wN;
         } else {
@@ -1899,7 +1898,7 @@ namespace RG.XMLDB {
       Rslt wRslt1 = new Rslt(true);
       XmlNode wXMLChildNode;
       int wAN, wI;
-      XmlNodeList wchildNodeLst = p_aNode.ChildNodes;
+      XmlNodeList wXMLChildLst = p_aNode.ChildNodes;
       // The child list is built from the rows stored under this parent before any writing; every
       // child written in this pass is struck off it, and after a pass without errors whatever
       // remains is deleted, so a re-import drops nodes that are no longer present in the XML.
@@ -1908,8 +1907,8 @@ namespace RG.XMLDB {
       string wUIDstr;
 
       if (wRslt1.checkRslt(wChildNodeLst)) {
-        if (wchildNodeLst.Count > 0) {
-          wXMLNodeType = wchildNodeLst.Item(0).NodeType;
+        if (wXMLChildLst.Count > 0) {
+          wXMLNodeType = wXMLChildLst.Item(0).NodeType;
           // The first child decides the mode. If it is text or an entity reference and no element
           // child follows, the whole InnerText of the parent is stored as one value on the parent
           // itself; text mixed with elements is reported by the element mode below.
@@ -1923,14 +1922,14 @@ namespace RG.XMLDB {
               wRslt1 = wChildNodeLst.removeFromLst(ref p_parentUID);
             }
           } else {
-            wAN = wchildNodeLst.Count;
+            wAN = wXMLChildLst.Count;
             for (wI = 0; wI < wAN; wI++) {
-              wXMLChildNode = wchildNodeLst.Item(wI);
-              XmlNodeType wXMLNodeTyp = wXMLChildNode.NodeType;
+              wXMLChildNode = wXMLChildLst.Item(wI);
+              XmlNodeType wXMLChildType = wXMLChildNode.NodeType;
               // In element mode a text child sets the error and the loop goes on with the next
               // child; the error status stays, so the stale-node cleanup after the loop is
               // skipped.
-              if (XmlNodeType.Text == wXMLNodeTyp) {
+              if (XmlNodeType.Text == wXMLChildType) {
                 wRslt1.setInError("Further sub nodes as text detected!");
                 continue;
               }
