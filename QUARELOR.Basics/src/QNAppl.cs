@@ -9,11 +9,7 @@ namespace QUARELOR.Basics{
 	public enum AppStat {
 		OK		= 0,
 		Proc	= 1,
-		Error	= 2,
-		// the same states under the names the programs read
-		status	= OK,		processing	= Proc,		error	= Error,
-		isOK	= OK,		isBusy		= Proc,		isErr	= Error,
-		Wait	= Proc
+		Error	= 2
 	}//end: enum AppStat
 
 	/// <summary>

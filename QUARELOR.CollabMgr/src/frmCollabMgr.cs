@@ -311,7 +311,7 @@ namespace QUARELOR.CollabMgr
 			try
 			{
 				reset();
-				setAppStat(QUARELOR.Basics.AppStat.processing);
+				setAppStat(QUARELOR.Basics.AppStat.Proc);
 				//
 				RsltString respRslt = cmpgSelDial();
 				// An empty UID means the dialog was cancelled or returned no hit; checkRslt then
@@ -494,7 +494,7 @@ namespace QUARELOR.CollabMgr
 		{
 			try
 			{
-				setAppStat(AppStat.error);
+				setAppStat(AppStat.Error);
 				//
 				string msg = 
 					"Exception '" + p_Excp.Message + "'";
@@ -538,7 +538,7 @@ namespace QUARELOR.CollabMgr
 		}
 
 		private void handleErr(RG.Basics.IRslt p_Res, string p_Msg) {
-			setAppStat(QUARELOR.Basics.AppStat.error);
+			setAppStat(QUARELOR.Basics.AppStat.Error);
 			m_Logger.write2Log(ref p_Res);
 			addLog(p_Msg);
 			//
@@ -553,7 +553,7 @@ namespace QUARELOR.CollabMgr
 				|| (p_Res.isInStat(RG.Basics.RsltStatVal.isEmpty) && p_EmptyIsOK)
 				) 
 			{
-				setAppStat(AppStat.status);
+				setAppStat(AppStat.OK);
 			} else {
 				handleErr(p_Res, p_Msg);
 			} // endif
@@ -575,7 +575,7 @@ namespace QUARELOR.CollabMgr
 			try
 			{
 				reset();
-				setAppStat(AppStat.processing);
+				setAppStat(AppStat.Proc);
 				//
 				RsltString rslt = selectPth("imp");
 				if (reslt.checkRslt(rslt))
@@ -676,7 +676,7 @@ namespace QUARELOR.CollabMgr
 			} else {
 				// Reset also sets the ready status and enables both buttons.
 				reset();
-				setAppStat(AppStat.status);
+				setAppStat(AppStat.OK);
 				//
 				addLog(RG.Basics.BTools.getNowISODate()+" "+m_QNphrase.msgSesStart);
 			} // endif
@@ -743,7 +743,7 @@ namespace QUARELOR.CollabMgr
 		{
 			switch(p_Stat)
 			{
-				case AppStat.status:
+				case AppStat.OK:
 					// The status colors come from the presets, so this must not run before
 					// m_Presets has been loaded.
 					txtStat.BackColor = m_Presets.m_ClrStatOK;
@@ -751,7 +751,7 @@ namespace QUARELOR.CollabMgr
 					txtStat.Text      = m_QNphrase.lblOK;
 					enableAppl(true);
 					break;
-				case AppStat.processing:
+				case AppStat.Proc:
 					// The buttons are disabled first, so no second run can start while this status
 					// is shown.
 					enableAppl(false);
@@ -759,7 +759,7 @@ namespace QUARELOR.CollabMgr
 					txtStat.ForeColor = Color.Black;
 					txtStat.Text      = m_QNphrase.lblProcng;
 					break;
-				case AppStat.error:
+				case AppStat.Error:
 					txtStat.BackColor = m_Presets.m_ClrStatErr;
 					txtStat.ForeColor = Color.White;
 					txtStat.Text      = m_QNphrase.lblErr;
@@ -771,9 +771,9 @@ namespace QUARELOR.CollabMgr
 
 		private void setAppStatOK(bool p_IsOK) {
 			if (p_IsOK) {
-				setAppStat(AppStat.status);
+				setAppStat(AppStat.OK);
 			} else {
-				setAppStat(AppStat.error);
+				setAppStat(AppStat.Error);
 			} // endif
 		}
 
@@ -812,13 +812,13 @@ namespace QUARELOR.CollabMgr
 
 		private void butExpCmpg_Click(object sender, System.EventArgs e)
 		{
-			setAppStat(QUARELOR.Basics.AppStat.processing);
+			setAppStat(QUARELOR.Basics.AppStat.Proc);
 			expCmpg();
 		}
 		
 		private void butImpDat_Click(object sender, System.EventArgs e)
 		{
-			setAppStat(QUARELOR.Basics.AppStat.processing);
+			setAppStat(QUARELOR.Basics.AppStat.Proc);
 			impDat();
 		}
 

@@ -949,7 +949,7 @@ namespace  QUARELOR.Fixer
 				TextBox		tb;
 				tb			   =  (TextBox)p_Sender;
 				bWrte = !tb.ReadOnly;
-				setAppStat( AppStat.Wait   ); 
+				setAppStat( AppStat.Proc   ); 
 				frmTxtWin	frm	  =  new frmTxtWin( bWrte, ref m_Presets );
 				frm.Text		  =  p_Title;
 				frm.setText			(tb.Text	   );
@@ -1196,7 +1196,7 @@ namespace  QUARELOR.Fixer
 					break;
 					}
 
-				case AppStat.Wait :
+				case AppStat.Proc :
 					{
 					txtMyStat.BackColor = m_Presets.m_ClrStatProc;
 					txtMyStat.ForeColor = Color.Black;
@@ -1664,7 +1664,7 @@ namespace  QUARELOR.Fixer
 
 		private void menuExit_Click(object sender, System.EventArgs e)
 		{
-			setAppStat( AppStat.Wait  );
+			setAppStat( AppStat.Proc  );
 			Close();
 		}
 
@@ -1673,7 +1673,7 @@ namespace  QUARELOR.Fixer
 			Rslt          rslt = new Rslt();
 			try
 				{
-				setAppStat( AppStat.Wait  );
+				setAppStat( AppStat.Proc  );
 				rslt  = saveFix(ref m_FxStat);
 				}
 			catch( Exception excp )
@@ -1689,7 +1689,7 @@ namespace  QUARELOR.Fixer
 			{
 			try
 				{
-				setAppStat( AppStat.Wait  );
+				setAppStat( AppStat.Proc  );
 				frmFXSel dialFXSel;
 
 			dialFXSel = new frmFXSel( m_xDB, true,
@@ -1705,7 +1705,7 @@ namespace  QUARELOR.Fixer
 
 		private void menuAbout_Click(object sender, System.EventArgs e)
 			{
-			setAppStat( AppStat.Wait  );
+			setAppStat( AppStat.Proc  );
 			string    lbl,msg;
 
 		lbl     = String.Format( m_QNphrase.msgAbout, m_QNphrase.lblFixMgr );
@@ -1723,7 +1723,7 @@ namespace  QUARELOR.Fixer
 
 		if( selIdx > -1 )
 		  {
-			setAppStat( AppStat.Wait );
+			setAppStat( AppStat.Proc );
 		  fsi  = (FixSrcInfo)m_FixSrcLst[selIdx];
 		  path = fsi.m_Path;
 		  // cut off trailing slash, if present; otherwise
@@ -1749,7 +1749,7 @@ namespace  QUARELOR.Fixer
 
 		private void ctxtRemove_Click(object sender, System.EventArgs e)
 			{
-			setAppStat( AppStat.Wait );
+			setAppStat( AppStat.Proc );
 			int     selIdx = lstFixSrc.SelectedIndex;
 
 		// Both lists are removed at the same index. lstFixSrc and m_FixSrcLst must stay in the
@@ -1765,7 +1765,7 @@ namespace  QUARELOR.Fixer
 
 		private void ctxtMenuSrcLst_Popup(object sender, System.EventArgs e)
 			{
-			setAppStat( AppStat.Wait );
+			setAppStat( AppStat.Proc );
 			bool   enab   = lstFixSrc.SelectedIndex >= 0;
 
 		if( !enab )
@@ -1792,7 +1792,7 @@ namespace  QUARELOR.Fixer
 
 		private void ctxtLogEntry_Click(object sender, System.EventArgs e)
 			{
-			setAppStat( AppStat.Wait );
+			setAppStat( AppStat.Proc );
 			string   logMsg  = comboLog.Text;
 			MessageBox.Show(logMsg,m_QNphrase.lblLogEntry, MessageBoxButtons.OK );
 			setAppStat( AppStat.OK );
@@ -1800,7 +1800,7 @@ namespace  QUARELOR.Fixer
 
 		private void ctxtMenuPR_Popup(object sender, System.EventArgs e)
 		{
-			setAppStat( AppStat.Wait );
+			setAppStat( AppStat.Proc );
 			if( lstTR.SelectedIndex < 0 )
 				{
 				ctxtViewPR.Visible   = false;
@@ -1822,7 +1822,7 @@ namespace  QUARELOR.Fixer
 
 		if( selIdx > -1 )
 		  {
-			setAppStat( AppStat.Wait );
+			setAppStat( AppStat.Proc );
 		  ti  = (Ref2Doc)m_TRLst[selIdx];
 
 		  idstr  = ti.RefUID;
@@ -1852,7 +1852,7 @@ namespace  QUARELOR.Fixer
 			{
 			try
 				{
-				setAppStat( AppStat.Wait );
+				setAppStat( AppStat.Proc );
 				frmFixDesc    dialFixDesc;	
 				dialFixDesc = new frmFixDesc( ref m_Presets );
 				handleFixDescDial( ref dialFixDesc );
@@ -1871,7 +1871,7 @@ namespace  QUARELOR.Fixer
 
 		private void  butAction_Click(object sender, System.EventArgs e)
 		{
-			setAppStat( AppStat.Wait );
+			setAppStat( AppStat.Proc );
 			Rslt   rslt = nextFixStat();
 			handleErrStat( rslt, "Failed to set Fix status." );
 		}
@@ -1885,7 +1885,7 @@ namespace  QUARELOR.Fixer
 			{
 			try
 				{
-				setAppStat( AppStat.Wait );
+				setAppStat( AppStat.Proc );
 				m_QNTools.openFile("QNManual.html");
 				setAppStat( AppStat.OK );
 				}
@@ -1909,7 +1909,7 @@ namespace  QUARELOR.Fixer
 			{
 			string    ls_title;
 			Rslt      rslt    = new Rslt( true );
-			setAppStat( AppStat.Wait  );
+			setAppStat( AppStat.Proc  );
 			RsltXMLNode    rxml    = bldFXdoc( );
 			string     stylesheet = "QN.FixDocV01_"+m_QNphrase.m_Loc+".xsl";
 

@@ -98,7 +98,7 @@ namespace QUARELOR.Stat
 
       try
       {
-        setAppStat(AppStat.isBusy);
+        setAppStat(AppStat.Proc);
         string dt;
         string spt = "";
         string spd = "";
@@ -621,7 +621,7 @@ namespace QUARELOR.Stat
         txtMonitor.Text += "\r\n\r\nDone.";
         txtMonitor.Text += BTools.getNowISODateTime();
         txtMonitor.Refresh();
-        setAppStat(AppStat.isOK);
+        setAppStat(AppStat.OK);
         addLog(string.Format(m_QNphrase.msgStatsGen, p_CmpgnName));
       }
       else
@@ -652,7 +652,7 @@ namespace QUARELOR.Stat
         txtMonitor.Text += "\r\n\r\nWrinting log ...";
         txtMonitor.Refresh();
         doIssueStats("CR Log", "-Log", p_FileSpec, log);
-        setAppStat(AppStat.isOK);
+        setAppStat(AppStat.OK);
         txtMonitor.Text += "\r\n\r\nDone.";
         addLog(string.Format(m_QNphrase.msgStatsGen, m_QNphrase.msgCRs));
       }
@@ -684,7 +684,7 @@ namespace QUARELOR.Stat
         txtMonitor.Text += "\r\n\r\nWrinting files information ...";
         txtMonitor.Refresh();
         doIssueStats("Fix Files", "-Files", p_FileSpec, files);
-        setAppStat(AppStat.isOK);
+        setAppStat(AppStat.OK);
         txtMonitor.Text += "\r\n\r\nDone.";
         addLog(string.Format(m_QNphrase.msgStatsGen, m_QNphrase.msgFxs));
       }
@@ -714,7 +714,7 @@ namespace QUARELOR.Stat
         txtMonitor.Text += "\r\n\r\nWrinting log ...";
         txtMonitor.Refresh();
         doIssueStats("Iss Log", "-Log", p_FileSpec, log);
-        setAppStat(AppStat.isOK);
+        setAppStat(AppStat.OK);
         txtMonitor.Text += "\r\n\r\nDone.";
         addLog(string.Format(m_QNphrase.msgStatsGen, m_QNphrase.msgIsss));
       }
@@ -744,7 +744,7 @@ namespace QUARELOR.Stat
         txtMonitor.Text += "\r\n\r\nWrinting log ...";
         txtMonitor.Refresh();
         doIssueStats("TR Log", "-Log", p_FileSpec, log);
-        setAppStat(AppStat.isOK);
+        setAppStat(AppStat.OK);
         txtMonitor.Text += "\r\n\r\nDone.";
         addLog(string.Format(m_QNphrase.msgStatsGen, m_QNphrase.msgTRs));
       }
@@ -1017,7 +1017,7 @@ namespace QUARELOR.Stat
     }
     private void handleErr(IRslt p_Res, string p_Msg)
     {
-      setAppStat(AppStat.isErr);
+      setAppStat(AppStat.Error);
       m_Logger.write2Log(ref p_Res);
       addLog(p_Msg);
       issueErr(p_Msg);
@@ -1031,7 +1031,7 @@ namespace QUARELOR.Stat
     {
       try
       {
-        setAppStat(AppStat.isErr);
+        setAppStat(AppStat.Error);
         // addLog also writes to the log, so the message is logged once as text here and once as
         // the full exception below.
         addLog("Exception '" + p_Excp.Message + "'");
@@ -1057,7 +1057,7 @@ namespace QUARELOR.Stat
       {
         TextBox t_Sender = (TextBox)p_Sender;
         bool t_Editable = !t_Sender.ReadOnly;
-        setAppStat(AppStat.isBusy);
+        setAppStat(AppStat.Proc);
         frmTxtWin t_Win = new frmTxtWin(t_Editable, ref m_Presets);
         t_Win.Text = p_Title;
         t_Win.setText(t_Sender.Text);
@@ -1069,10 +1069,10 @@ namespace QUARELOR.Stat
           // shown for viewing alone.
           if (t_Editable)
             t_Sender.Text = t_Win.m_Text;
-          setAppStat(AppStat.isOK);
+          setAppStat(AppStat.OK);
         }
         t_Win.Dispose();
-        setAppStat(AppStat.isOK);
+        setAppStat(AppStat.OK);
       }
       catch (Exception e)
       {
@@ -1141,7 +1141,7 @@ namespace QUARELOR.Stat
       }
       if (rslt.isOK())
       {
-        setAppStat(AppStat.isOK);
+        setAppStat(AppStat.OK);
         addLog(BTools.getNowISODate() + " " + m_QNphrase.msgSesStart);
       }
       handleIfErr(rslt, m_QNphrase.errInitFailed);
@@ -1169,17 +1169,17 @@ namespace QUARELOR.Stat
     {
       switch (p_Stat)
       {
-        case AppStat.isOK:
+        case AppStat.OK:
           txtStat.BackColor = m_Presets.m_ClrStatOK;
           txtStat.ForeColor = Color.White;
           txtStat.Text = m_QNphrase.lblOK;
           break;
-        case AppStat.isBusy:
+        case AppStat.Proc:
           txtStat.BackColor = m_Presets.m_ClrStatProc;
           txtStat.ForeColor = Color.Black;
           txtStat.Text = m_QNphrase.lblProcng;
           break;
-        case AppStat.isErr:
+        case AppStat.Error:
           txtStat.BackColor = m_Presets.m_ClrStatErr;
           txtStat.ForeColor = Color.White;
           txtStat.Text = m_QNphrase.lblErr;
@@ -1192,9 +1192,9 @@ namespace QUARELOR.Stat
     void setAppStatOK(bool p_IsOK)
     {
       if (p_IsOK)
-        setAppStat(AppStat.isOK);
+        setAppStat(AppStat.OK);
       else
-        setAppStat(AppStat.isErr);
+        setAppStat(AppStat.Error);
     }
     private void setClrs()
     {
@@ -1248,7 +1248,7 @@ namespace QUARELOR.Stat
         ret.Add(t_Dialog.FileName.Substring(t_LastPos - 4, 4));
       }
       else
-        setAppStat(AppStat.isOK);
+        setAppStat(AppStat.OK);
       t_Dialog.Dispose();
       return ret;
     }
@@ -1286,14 +1286,14 @@ namespace QUARELOR.Stat
     {
       try
       {
-        setAppStat(AppStat.isBusy);
+        setAppStat(AppStat.Proc);
         txtMonitor.Text = "";
         DataLst t_DataLst;
         DatLstEntry t_Entry;
         int t_Count;
         string t_DateTime = BTools.getNowISODateTime();
 
-        setAppStat(AppStat.isBusy);
+        setAppStat(AppStat.Proc);
         SetList t_SetList;
 
         frmCmpSel t_CmpSel = new frmCmpSel(m_xDB, true, m_Presets,
@@ -1302,7 +1302,7 @@ namespace QUARELOR.Stat
 
         if (DialogResult.Cancel == t_Rslt)
         {
-          setAppStat(AppStat.isOK);
+          setAppStat(AppStat.OK);
           return;
         }
 
@@ -1313,7 +1313,7 @@ namespace QUARELOR.Stat
         if (t_Count < 1)
         {
           t_CmpSel.Dispose();
-          setAppStat(AppStat.isOK);
+          setAppStat(AppStat.OK);
           return;
         }
         t_Entry = t_DataLst[0];
@@ -1357,7 +1357,7 @@ namespace QUARELOR.Stat
     {
       try
       {
-        setAppStat(AppStat.isBusy);
+        setAppStat(AppStat.Proc);
         txtMonitor.Text = "";
         string t_DateTime = BTools.getNowISODateTime();
         string t_StartDat;
@@ -1369,7 +1369,7 @@ namespace QUARELOR.Stat
         t_StartDat = getTSSDat();
         t_EndDat = getTSEDat();
 
-        setAppStat(AppStat.isBusy);
+        setAppStat(AppStat.Proc);
         SetList t_SetList = selectOutFile("TR", ref t_DateTime);
         if (t_SetList.isOK())
           getStat4TRs(t_SetList, t_DateTime, true, t_StartDat, t_EndDat);
@@ -1384,9 +1384,9 @@ namespace QUARELOR.Stat
     {
       try
       {
-        setAppStat(AppStat.isBusy);
+        setAppStat(AppStat.Proc);
         m_QNTools.openFile("QNManual.html");
-        setAppStat(AppStat.isOK);
+        setAppStat(AppStat.OK);
       }
       catch (Exception e2)
       {
@@ -1396,18 +1396,18 @@ namespace QUARELOR.Stat
 
     private void menuAbout_Click(object sender, System.EventArgs e)
     {
-      setAppStat(AppStat.isBusy);
+      setAppStat(AppStat.Proc);
       string t_DlgTitle = string.Format(m_QNphrase.msgAbout, m_QNphrase.lblStatGen);
       string t_DlgText = this.m_QNTools.getAboutInfoBlock();
       MessageBox.Show(t_DlgText, t_DlgTitle, MessageBoxButtons.OK);
-      setAppStat(AppStat.isOK);
+      setAppStat(AppStat.OK);
     }
 
     private void butFixs_Click(object sender, EventArgs e)
     {
       try
       {
-        setAppStat(AppStat.isBusy);
+        setAppStat(AppStat.Proc);
         txtMonitor.Text = "";
         string t_DateTime = BTools.getNowISODateTime();
         string t_StartDat;
@@ -1416,7 +1416,7 @@ namespace QUARELOR.Stat
         t_StartDat = getTSSDat();
         t_EndDat = getTSEDat();
 
-        setAppStat(AppStat.isBusy);
+        setAppStat(AppStat.Proc);
         SetList t_SetList = selectOutFile("Fix", ref t_DateTime);
         if (t_SetList.isOK())
           getStat4Fix(t_SetList, t_DateTime, t_StartDat, t_EndDat);
@@ -1441,7 +1441,7 @@ namespace QUARELOR.Stat
     {
       try
       {
-        setAppStat(AppStat.isBusy);
+        setAppStat(AppStat.Proc);
         txtMonitor.Text = "";
         string t_DateTime = BTools.getNowISODateTime();
         string t_StartDat;
@@ -1450,7 +1450,7 @@ namespace QUARELOR.Stat
         t_StartDat = getTSSDat();
         t_EndDat = getTSEDat();
 
-        setAppStat(AppStat.isBusy);
+        setAppStat(AppStat.Proc);
         SetList t_SetList = selectOutFile("ActTR", ref t_DateTime);
         if (t_SetList.isOK())
           getStat4TRs(t_SetList, t_DateTime, false, t_StartDat, t_EndDat);
@@ -1485,7 +1485,7 @@ namespace QUARELOR.Stat
     {
       try
       {
-        setAppStat(AppStat.isBusy);
+        setAppStat(AppStat.Proc);
         txtMonitor.Text = "";
         string t_DateTime = BTools.getNowISODateTime();
         string t_StartDat;
@@ -1494,7 +1494,7 @@ namespace QUARELOR.Stat
         t_StartDat = getTSSDat();
         t_EndDat = getTSEDat();
 
-        setAppStat(AppStat.isBusy);
+        setAppStat(AppStat.Proc);
         SetList t_SetList = selectOutFile("Iss", ref t_DateTime);
         if (t_SetList.isOK())
           getStat4Iss(t_SetList, t_DateTime, true, t_StartDat, t_EndDat);
@@ -1519,7 +1519,7 @@ namespace QUARELOR.Stat
     {
       try
       {
-        setAppStat(AppStat.isBusy);
+        setAppStat(AppStat.Proc);
         txtMonitor.Text = "";
         string t_DateTime = BTools.getNowISODateTime();
         string t_StartDat;
@@ -1528,7 +1528,7 @@ namespace QUARELOR.Stat
         t_StartDat = getTSSDat();
         t_EndDat = getTSEDat();
 
-        setAppStat(AppStat.isBusy);
+        setAppStat(AppStat.Proc);
         SetList t_SetList = selectOutFile("ActIss", ref t_DateTime);
         if (t_SetList.isOK())
           getStat4Iss(t_SetList, t_DateTime, false, t_StartDat, t_EndDat);
@@ -1548,7 +1548,7 @@ namespace QUARELOR.Stat
     {
       try
       {
-        setAppStat(AppStat.isBusy);
+        setAppStat(AppStat.Proc);
         txtMonitor.Text = "";
         string t_DateTime = BTools.getNowISODateTime();
         string t_StartDat;
@@ -1558,7 +1558,7 @@ namespace QUARELOR.Stat
         t_StartDat = getTSSDat();
         t_EndDat = getTSEDat();
 
-        setAppStat(AppStat.isBusy);
+        setAppStat(AppStat.Proc);
         SetList t_SetList = selectOutFile("CR", ref t_DateTime);
         if (t_SetList.isOK())
           getStat4CRs(t_SetList, t_DateTime, true, t_StartDat, t_EndDat);
@@ -1573,7 +1573,7 @@ namespace QUARELOR.Stat
     {
       try
       {
-        setAppStat(AppStat.isBusy);
+        setAppStat(AppStat.Proc);
         txtMonitor.Text = "";
         string t_DateTime = BTools.getNowISODateTime();
         string t_StartDat;
@@ -1582,7 +1582,7 @@ namespace QUARELOR.Stat
         t_StartDat = getTSSDat();
         t_EndDat = getTSEDat();
 
-        setAppStat(AppStat.isBusy);
+        setAppStat(AppStat.Proc);
         SetList t_SetList = selectOutFile("ActCR", ref t_DateTime);
         if (t_SetList.isOK())
           getStat4CRs(t_SetList, t_DateTime, false, t_StartDat, t_EndDat);
