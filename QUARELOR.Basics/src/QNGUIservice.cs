@@ -127,7 +127,7 @@ namespace QUARELOR.Basics
                 MemoryStream wStrm = new MemoryStream();
                 // A null resolver stops the stylesheet from pulling in external documents during
                 // the transform.
-                wXL.Transform(p_XDoc, null, wStrm, (XmlResolver)null);
+                wXL.Transform(p_XDoc, null, wStrm, null);
                 wBuffer = wStrm.ToArray();
                 // The output bytes are read as UTF-8, which assumes the stylesheet writes UTF-8.
                 wOut = Encoding.UTF8.GetString(wBuffer);

@@ -263,7 +263,7 @@ namespace QUARELOR.Basics
 
 				// Children are inserted directly under the group row in list order, each after the
 				// previous one.
-				l_subIx = ((ArrayList) (l_TCS.m_TCLst)).Count;
+				l_subIx = l_TCS.m_TCLst.Count;
 
 				l_ix = p_idx;
 
@@ -325,7 +325,7 @@ namespace QUARELOR.Basics
 
 			if(l_Res.checkRslt(l_TCSelNode))
 			{
-				XmlDocument l_XDoc = ((RsltXMLNode) l_TCSelNode).m_xDoc;
+				XmlDocument l_XDoc = l_TCSelNode.m_xDoc;
 
 				l_Res = loadLst(l_XDoc);
 			}
@@ -533,7 +533,7 @@ namespace QUARELOR.Basics
 					
 					// Groups without any matching case are skipped, so m_TCSetLst and the top rows
 					// stay aligned: the new entry is always the last one added.
-					if(((ArrayList) l_TCSe.m_TCLst).Count > 0)
+					if(l_TCSe.m_TCLst.Count > 0)
 					{
 						l_N = m_TCSetLst.Count - 1;
 
@@ -652,13 +652,13 @@ namespace QUARELOR.Basics
 					l_TCe.m_Title = l_sAss.theString;
 					l_TCe.m_UID = l_TCsetNode.UID; 
 
-					((ArrayList) l_TCSe.m_TCLst ).Add(l_TCe);
+					l_TCSe.m_TCLst.Add(l_TCe);
 				}
 			}
 
 			// Because nested groups come first in m_TCLst, group and case indices share one list
 			// and path indices address it directly.
-			if(((ArrayList) l_TCSe.m_TCLst ).Count > 0)
+			if(l_TCSe.m_TCLst.Count > 0)
 			{
 				p_TCSetLst.Add(l_TCSe);
 			}

@@ -86,7 +86,7 @@ namespace QUARELOR.Basics
             this.setOK();
             if(p_CmpLst.notOK())
             {
-                this.setRsltStat((IRslt)p_CmpLst);
+                this.setRsltStat(p_CmpLst);
                 m_GUIserv.dispError(p_CmpLst);
                 return;
             }
@@ -521,7 +521,7 @@ namespace QUARELOR.Basics
             // order, not the order of clicking.
             for(selIdx = 0;selIdx < cnt;selIdx++)
             {
-               lstIdx = (int)lstSel.SelectedIndices[selIdx];
+               lstIdx = lstSel.SelectedIndices[selIdx];
                this.m_RsltLst.Add(m_Lst[lstIdx]);
             }
             this.m_RsltLst.setOK();
@@ -565,7 +565,7 @@ namespace QUARELOR.Basics
 			{
 				// With several items selected, a double-click returns only the lowest selected
 				// index.
-				int lstIdx = (int)lstSel.SelectedIndices[0];
+				int lstIdx = lstSel.SelectedIndices[0];
 				this.m_RsltLst.Add(m_Lst[lstIdx]);
 				this.m_RsltLst.setOK();
 				this.DialogResult = DialogResult.OK;

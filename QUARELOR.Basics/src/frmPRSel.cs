@@ -441,7 +441,7 @@ namespace QUARELOR.Basics {
 		public bool emptyIsOK(IRslt p_Res){
 			// An empty result counts as success here; any other state is merged into this form's
 			// result.
-			if(p_Res.getRsltStatVal() != (int)RsltStatVal.isEmpty){
+			if(p_Res.getRsltStatVal() != RsltStatVal.isEmpty){
 				this.checkRslt(p_Res);
 			}
 			return this.isOK();

@@ -362,7 +362,7 @@ namespace QUARELOR.Basics{
 		}
 
 		public bool emptyIsOK(IRslt p_Res){
-			if(p_Res.getRsltStatVal() != (int)RsltStatVal.isEmpty){
+			if(p_Res.getRsltStatVal() != RsltStatVal.isEmpty){
 				this.checkRslt(p_Res);
 			}
 			return this.isOK();
