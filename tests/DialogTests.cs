@@ -54,7 +54,7 @@ namespace Tests
             }
             using (var dial = Open(new frmCmpSel(xDB, true, ps, ps.m_CmpgnStatLst, new CmpSelPresets("tester"))))
             {
-                Ui.Call(dial, "frmTCSel_Activated", null, none);
+                Ui.Call(dial, "frmCmpSel_Activated", null, none);
                 Assert.Equal(1, Ui.Get<ListBox>(dial, "lstSel").Items.Count);
             }
             using (var dial = Open(new frmTCExSel(ref xDB, new ArrayList { ex }, ref ps)))

@@ -480,7 +480,7 @@ namespace QUARELOR.Basics
 			this.Name = "frmCmpSel";
 			this.Text = "frmCmpSel";
 			this.TopMost = true;
-			this.Activated += new System.EventHandler(this.frmTCSel_Activated);
+			this.Activated += new System.EventHandler(this.frmCmpSel_Activated);
 			this.grpFilter.ResumeLayout(false);
 			this.grpFilter.PerformLayout();
 			this.ResumeLayout(false);
@@ -488,7 +488,7 @@ namespace QUARELOR.Basics
 		}
 	#endregion
 
-		private void frmTCSel_Activated(object sender, System.EventArgs e)
+		private void frmCmpSel_Activated(object sender, System.EventArgs e)
 		{
 			if(this.m_DialIsNew)
 			{

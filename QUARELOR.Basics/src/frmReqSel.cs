@@ -44,7 +44,7 @@ namespace QUARELOR.Basics{
 		#region coreLogic
 		private System.ComponentModel.Container components = null;
 
-		public frmReqSel(QNpresets p_Presets, Ref2DocValLst m_ReqsLst){
+		public frmReqSel(QNpresets p_Presets, Ref2DocValLst p_ReqsLst){
 			// Required for Windows Form Designer support
 			//
 			this.InitializeComponent();
@@ -53,7 +53,7 @@ namespace QUARELOR.Basics{
 			this.m_Presets = p_Presets;
 			// This list is edited in place; selections and removals reach the caller through the
 			// same object.
-			this.m_SelReqsLst = m_ReqsLst;
+			this.m_SelReqsLst = p_ReqsLst;
 			this.init();
 		}//ctor
 

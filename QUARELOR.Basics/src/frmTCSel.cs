@@ -177,7 +177,7 @@ namespace QUARELOR.Basics {
 			this.m_SelPresets = p_SelPresets;
 			this.m_SingleSel = p_SingleSel;
 			// Any list type other than "tcs" makes the dialog list test cases.
-			this.init2(ref p_LstType);
+			this.init4Filter(ref p_LstType);
 			this.fillSel();
 		} //End of Constructor
 
@@ -689,7 +689,7 @@ namespace QUARELOR.Basics {
 			}
 		} // End init4Next
 
-		private void init2(ref string p_TCType) {
+		private void init4Filter(ref string p_TCType) {
 			try {
 
 				this.init(p_TCType);
