@@ -237,7 +237,7 @@ namespace QUARELOR.DataMiner
             reqAttr[0]  = p_Attr;
             reqAttr[1]  = p_AttrVal;
             attrs.Add( reqAttr );
-            aRslt   = (SetList)(Rslt2DArray)m_xDB.getNodeLstByAttrs( p_NodeName, attrs );
+            aRslt   = (SetList)m_xDB.getNodeLstByAttrs( p_NodeName, attrs );
 
             return aRslt;
         }
@@ -473,7 +473,7 @@ namespace QUARELOR.DataMiner
 
         public RsltString       mergeCmpgn( RsltXMLNode p_CmpgnNode, bool p_WithHead ) 
         {
-            Rslt            aRsltString;
+            Rslt            aWriteRslt;
             RsltString      aRslt   = new RsltString( "" );
             RsltXMLNode     aDocElem = p_CmpgnNode.m_xDoc.DocumentElement;
             string          rCmpgnUID;
@@ -503,8 +503,8 @@ namespace QUARELOR.DataMiner
                     if ( mergSection.Count > 0 )
                     {
                         mergNode    = (RsltXMLNode)mergSection.Item( 0 );
-                        aRsltString = m_xDB.writeSubNodes( ref mergNode );
-                        if ( aRslt.checkRslt( aRsltString ) )
+                        aWriteRslt = m_xDB.writeSubNodes( ref mergNode );
+                        if ( aRslt.checkRslt( aWriteRslt ) )
                         {
                             m_xDB.writeNodeAttrs( aDocElem );
                         }
@@ -521,8 +521,8 @@ namespace QUARELOR.DataMiner
                 else
                 {
                     mergNode    = (RsltXMLNode)mergSection.Item( 0 );
-                    aRsltString = m_xDB.writeSubNodes( ref mergNode );
-                    if ( aRslt.checkRslt( aRsltString ) )
+                    aWriteRslt = m_xDB.writeSubNodes( ref mergNode );
+                    if ( aRslt.checkRslt( aWriteRslt ) )
                     {
                         aRslt.theString = m_QNphrase.msgCmpgnMrgd;
                     }
