@@ -2,7 +2,6 @@ using System;
 using System.Drawing;
 using System.ComponentModel;
 using System.Windows.Forms;
-using System.Threading;
 //
 using System.IO;
 using System.Xml;
@@ -698,7 +697,7 @@ namespace QUARELOR.CollabMgr
 		/// Ein Dialog zur Verzeichnisauswahl.
 		/// </summary>
 		private RsltString selectPth(string p_Mode) {
-			RsltString theString = new RsltString();
+			RsltString rsltPth = new RsltString();
 			try
 			{
 				FolderBrowserDialog dial = new FolderBrowserDialog();
@@ -721,7 +720,7 @@ namespace QUARELOR.CollabMgr
 				} // endif
 				if (rg == DialogResult.OK) 
 				{
-					theString.theString = dial.SelectedPath;
+					rsltPth.theString = dial.SelectedPath;
 				} // endif
 				dial.Dispose();
 			}
@@ -729,7 +728,7 @@ namespace QUARELOR.CollabMgr
 			{
 				handleExcp(e);
 			}
-			return theString;
+			return rsltPth;
 		}
 
 		/// <summary>
