@@ -845,7 +845,7 @@ namespace  QUARELOR.Fixer
 			anz  = m_TRLst.Count;
 			for( i = 0; i < anz; i++ )
 			  {
-			  tmpRef     = (Ref2Doc)m_TRLst[i];
+			  tmpRef     = m_TRLst[i];
 			  rXMLn      = rXMLDoc.appNode( "RefProbRep" );
 			  rXMLn.addUID( tmpRef.UID );
 			  rXMLn.addAttrib("RefUID", tmpRef.RefUID );
@@ -900,7 +900,7 @@ namespace  QUARELOR.Fixer
 			anz = m_FixSrcLst.Count;
 			for( i = 0; i < anz; i++)
 					{
-				tmpFixSrc = (FixSrcInfo)m_FixSrcLst[i];
+				tmpFixSrc = m_FixSrcLst[i];
 				tmpXN     = rXMLn.appNode("FixEntry");
 
 				tmpXN.addUID( tmpFixSrc.UID ); 
@@ -1020,7 +1020,7 @@ namespace  QUARELOR.Fixer
 			// untouched.
 			if( anz > 0 )
 				{
-				dte        = (DatLstEntry)rslt[0];
+				dte        = rslt[0];
 				m_loadUID  = dte.val;
 
 				// load Fix
@@ -1724,7 +1724,7 @@ namespace  QUARELOR.Fixer
 		if( selIdx > -1 )
 		  {
 			setAppStat( AppStat.Proc );
-		  fsi  = (FixSrcInfo)m_FixSrcLst[selIdx];
+		  fsi  = m_FixSrcLst[selIdx];
 		  path = fsi.m_Path;
 		  // cut off trailing slash, if present; otherwise
 		  // SSEXP won't refresh - sigh!
@@ -1823,7 +1823,7 @@ namespace  QUARELOR.Fixer
 		if( selIdx > -1 )
 		  {
 			setAppStat( AppStat.Proc );
-		  ti  = (Ref2Doc)m_TRLst[selIdx];
+		  ti  = m_TRLst[selIdx];
 
 		  idstr  = ti.RefUID;
 		  // References without a target UID only show a notice, and no browser is started.
@@ -1865,8 +1865,6 @@ namespace  QUARELOR.Fixer
 
 		private void frmFixer_Closing(object sender, System.ComponentModel.CancelEventArgs e)
 			{
-			string    doof = e.ToString();
-			
 			}
 
 		private void  butAction_Click(object sender, System.EventArgs e)
