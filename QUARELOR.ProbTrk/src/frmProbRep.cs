@@ -7,7 +7,6 @@ namespace QUARELOR.ProbTrk {
 	using RG.Basics;
 	using RG.SQL;
 	using RG.XMLDB;
-	using System.Threading;
 	using System.Xml;
 
 	public class frmProbRep : Form {
@@ -49,13 +48,13 @@ namespace QUARELOR.ProbTrk {
 		private System.Windows.Forms.TextBox txtTime;
 		private System.Windows.Forms.Label lblPVCSNum;
 		private System.Windows.Forms.TextBox txtPVCSNum;
-		private System.Windows.Forms.Label label1;
+		private System.Windows.Forms.Label lblSoftRel;
 		private System.Windows.Forms.TextBox txtSoftRel;
 		private System.Windows.Forms.Label lblTC;
 		private System.Windows.Forms.TextBox txtTC;
 		private System.Windows.Forms.Label lblSysConfig;
 		private System.Windows.Forms.TextBox txtSysConfig;
-		private System.Windows.Forms.Label ldlDesc;
+		private System.Windows.Forms.Label lblDesc;
 		private System.Windows.Forms.TextBox txtDesc;
 		private System.Windows.Forms.GroupBox grpDesc;
 		private System.Windows.Forms.GroupBox grpData;
@@ -92,7 +91,7 @@ namespace QUARELOR.ProbTrk {
 			this.lblProbTitle = new System.Windows.Forms.Label();
 			this.panel1 = new System.Windows.Forms.Panel();
 			this.grpData = new System.Windows.Forms.GroupBox();
-			this.label1 = new System.Windows.Forms.Label();
+			this.lblSoftRel = new System.Windows.Forms.Label();
 			this.txtSoftRel = new System.Windows.Forms.TextBox();
 			this.lblTC = new System.Windows.Forms.Label();
 			this.txtTC = new System.Windows.Forms.TextBox();
@@ -118,7 +117,7 @@ namespace QUARELOR.ProbTrk {
 			this.txtAppl = new System.Windows.Forms.TextBox();
 			this.txtFctn = new System.Windows.Forms.TextBox();
 			this.txtProbTitle = new System.Windows.Forms.TextBox();
-			this.ldlDesc = new System.Windows.Forms.Label();
+			this.lblDesc = new System.Windows.Forms.Label();
 			this.txtDesc = new System.Windows.Forms.TextBox();
 			this.lblFixLst = new System.Windows.Forms.Label();
 			this.txtFixLst = new System.Windows.Forms.TextBox();
@@ -154,7 +153,7 @@ namespace QUARELOR.ProbTrk {
 			// 
 			// grpData
 			// 
-			this.grpData.Controls.Add(this.label1);
+			this.grpData.Controls.Add(this.lblSoftRel);
 			this.grpData.Controls.Add(this.txtSoftRel);
 			this.grpData.Controls.Add(this.lblTC);
 			this.grpData.Controls.Add(this.txtTC);
@@ -181,13 +180,13 @@ namespace QUARELOR.ProbTrk {
 			this.grpData.TabStop = false;
 			this.grpData.Text = "Data";
 			// 
-			// label1
+			// lblSoftRel
 			// 
-			this.label1.Location = new System.Drawing.Point(19, 60);
-			this.label1.Name = "label1";
-			this.label1.Size = new System.Drawing.Size(115, 18);
-			this.label1.TabIndex = 22;
-			this.label1.Text = "Software Release";
+			this.lblSoftRel.Location = new System.Drawing.Point(19, 60);
+			this.lblSoftRel.Name = "lblSoftRel";
+			this.lblSoftRel.Size = new System.Drawing.Size(115, 18);
+			this.lblSoftRel.TabIndex = 22;
+			this.lblSoftRel.Text = "Software Release";
 			// 
 			// txtSoftRel
 			// 
@@ -349,7 +348,7 @@ namespace QUARELOR.ProbTrk {
 			this.grpDesc.Controls.Add(this.txtFctn);
 			this.grpDesc.Controls.Add(this.txtProbTitle);
 			this.grpDesc.Controls.Add(this.lblProbTitle);
-			this.grpDesc.Controls.Add(this.ldlDesc);
+			this.grpDesc.Controls.Add(this.lblDesc);
 			this.grpDesc.Controls.Add(this.txtDesc);
 			this.grpDesc.Location = new System.Drawing.Point(10, 5);
 			this.grpDesc.Name = "grpDesc";
@@ -398,13 +397,13 @@ namespace QUARELOR.ProbTrk {
 			this.txtProbTitle.TabIndex = 1;
 			this.txtProbTitle.Text = "";
 			// 
-			// ldlDesc
+			// lblDesc
 			// 
-			this.ldlDesc.Location = new System.Drawing.Point(24, 137);
-			this.ldlDesc.Name = "ldlDesc";
-			this.ldlDesc.Size = new System.Drawing.Size(101, 19);
-			this.ldlDesc.TabIndex = 28;
-			this.ldlDesc.Text = "Description";
+			this.lblDesc.Location = new System.Drawing.Point(24, 137);
+			this.lblDesc.Name = "lblDesc";
+			this.lblDesc.Size = new System.Drawing.Size(101, 19);
+			this.lblDesc.TabIndex = 28;
+			this.lblDesc.Text = "Description";
 			// 
 			// txtDesc
 			// 
@@ -502,7 +501,6 @@ namespace QUARELOR.ProbTrk {
 		}
 
 		private void addLog(IRslt p_Res){
-			string theMsg = BTools.getNowISOTime() + " " + p_Res.getRsltLastMsg() ;
 			m_Logger.write2Log(ref p_Res);
 		}
 
@@ -737,18 +735,18 @@ namespace QUARELOR.ProbTrk {
 		/// Runs on the UI thread; exceptions are caught and shown here.
 		/// </summary>
 		private void loadPRloader() {
-      Rslt m_Rslt = new Rslt();
+      Rslt theRslt = new Rslt();
 			try {
 				reset();
 				// The UID is passed by reference, so getXMLsubTree may change m_loadUID.
 				XMLDBNode theSubNode = m_xDB.getXMLsubTree(ref this.m_loadUID);
-				m_Rslt.setRsltStat(theSubNode);
-				if (m_Rslt.isOK()) {
-					m_Rslt	= loadPR(theSubNode.m_xDoc);
+				theRslt.setRsltStat(theSubNode);
+				if (theRslt.isOK()) {
+					theRslt	= loadPR(theSubNode.m_xDoc);
 				}
-				if (m_Rslt.notOK()) {
+				if (theRslt.notOK()) {
 					string theMsg = m_QNphrase.errLoadFailed ;
-					handleErr(m_Rslt, theMsg);
+					handleErr(theRslt, theMsg);
 				} else {
 					addLog(String.Format(m_QNphrase.msgLoaded,this.txtProbTitle.Text));
 				}
