@@ -1,8 +1,6 @@
-using System.Runtime.CompilerServices;
 using RG.Basics;
 using QUARELOR.Basics;
 using QUARELOR.DataMiner;
-using QUARELOR.Stat;
 using RG.XMLDB;
 
 namespace QUARELOR.Stat
@@ -26,8 +24,7 @@ namespace QUARELOR.Stat
 
 		public void addAttrs(string[] p_Attrs)
 		{
-			bool flag = this.m_ResStat == RsltStatVal.isEmpty;
-			if (flag)
+			if (this.m_ResStat == RsltStatVal.isEmpty)
 			{
 				base.setOK();
 			}
@@ -36,18 +33,15 @@ namespace QUARELOR.Stat
 
 		public void addAttrs(RsltTable p_Attrs)
 		{
-			bool flag = this.m_ResStat == RsltStatVal.isEmpty;
-			if (flag)
+			if (this.m_ResStat == RsltStatVal.isEmpty)
 			{
 				base.setOK();
 			}
-			bool flag2 = base.checkRslt(p_Attrs);
-			if (flag2)
+			if (base.checkRslt(p_Attrs))
 			{
 				// A table with no columns adopts the incoming table as is; otherwise the incoming
 				// rows are merged.
-				bool flag3 = this.m_Attrs.m_ColNames.Length == 0;
-				if (flag3)
+				if (this.m_Attrs.m_ColNames.Length == 0)
 				{
 					this.m_Attrs = p_Attrs;
 				}
@@ -65,8 +59,7 @@ namespace QUARELOR.Stat
 
 		public void getAttrsForAll(SetList p_UIDList)
 		{
-			bool flag = p_UIDList.Count > 0;
-			if (flag)
+			if (p_UIDList.Count > 0)
 			{
 				this.getAttrForList(p_UIDList);
 			}
@@ -76,32 +69,30 @@ namespace QUARELOR.Stat
 		{
 			Rslt rslt = new Rslt(true);
 			RsltString rsltString = new RsltString();
-			int num3 = this.m_Attrs.m_ColNames.Length;
+			int colCnt = this.m_Attrs.m_ColNames.Length;
 			base.setOK();
-			string[] s_Attrs = new string[num3];
+			string[] s_Attrs = new string[colCnt];
 			// Column 0 always holds the record identifier, so the table needs at least one column;
 			// attribute lookups start at column 1.
 			s_Attrs[0] = p_UID;
-			int num;
-			for (num = 1; num < num3; num++)
+			int col;
+			for (col = 1; col < colCnt; col++)
 			{
-				rsltString = this.m_xDB.getAttrValFromHtml(p_UID, this.m_Attrs.m_ColNames[num]);
-				bool flag4 = rslt.emptyIsOK(rsltString);
-				if (flag4)
+				rsltString = this.m_xDB.getAttrValFromHtml(p_UID, this.m_Attrs.m_ColNames[col]);
+				if (rslt.emptyIsOK(rsltString))
 				{
-					s_Attrs[num] = rsltString.theString;
+					s_Attrs[col] = rsltString.theString;
 				}
 				else
 				{
 					// A failed lookup ends the loop, yet the row is still added below, with the
 					// remaining cells left null.
-					num = num3;
+					col = colCnt;
 				}
 			}
 			this.m_Attrs.Add(s_Attrs);
 			this.m_Attrs.emptyIsOK(rslt);
-			bool flag3 = !base.emptyIsOK(rslt);
-			if (flag3)
+			if (!base.emptyIsOK(rslt))
 			{
 				rslt.addRsltAddInfo("QNStatData.getAttrFor(..) failed.");
 			}
@@ -110,17 +101,16 @@ namespace QUARELOR.Stat
 
 		private void getAttrForList(SetList p_UIDLst)
 		{
-			int num2 = p_UIDLst.Count;
-			int num;
-			for (num = 0; num < num2; num++)
+			int uidCnt = p_UIDLst.Count;
+			int i;
+			for (i = 0; i < uidCnt; i++)
 			{
 				// Processing stops at the first record whose lookup fails; rows already added stay
 				// in the table.
-				Rslt attrFor = this.getAttrFor(p_UIDLst[num]);
-				bool flag3 = attrFor.notOK();
-				if (flag3)
+				Rslt attrFor = this.getAttrFor(p_UIDLst[i]);
+				if (attrFor.notOK())
 				{
-					num = num2;
+					i = uidCnt;
 				}
 			}
 		}
@@ -128,36 +118,33 @@ namespace QUARELOR.Stat
 		public string getLastRecAttr(int p_Pos)
 		{
 			// Needs at least one row; with three rows this reads row 2.
-			int num = this.m_Attrs.Count - 1;
-			string[] s_RecAttrs = this.m_Attrs[num];
-			string result = s_RecAttrs[p_Pos];
-			return result;
+			int lastRow = this.m_Attrs.Count - 1;
+			string[] s_RecAttrs = this.m_Attrs[lastRow];
+			return s_RecAttrs[p_Pos];
 		}
 
 		public int getPosOf(ref string p_AttrName)
 		{
 			// Stays -1 when no column name matches; the first match wins.
-			int num2 = -1;
-			int num3 = this.m_Attrs.m_ColNames.Length;
-			int num;
-			for (num = 0; num < num3; num++)
+			int pos = -1;
+			int colCnt = this.m_Attrs.m_ColNames.Length;
+			int col;
+			for (col = 0; col < colCnt; col++)
 			{
-				bool flag = this.m_Attrs.m_ColNames[num] == p_AttrName;
-				if (flag)
+				if (this.m_Attrs.m_ColNames[col] == p_AttrName)
 				{
-					num2 = num;
-					num = num3;
+					pos = col;
+					col = colCnt;
 				}
 			}
-			return num2;
+			return pos;
 		}
 
 		public override bool isOK()
 		{
 			bool result = true;
 			// An empty holder counts as OK, so nothing gathered yet is not a failure.
-			bool flag = this.m_ResStat != RsltStatVal.isEmpty;
-			if (flag)
+			if (this.m_ResStat != RsltStatVal.isEmpty)
 			{
 				result = base.isOK();
 			}

@@ -100,89 +100,89 @@ namespace QUARELOR.Stat
       {
         setAppStat(AppStat.Proc);
         string dt;
-        string spt = "";
-        string spd = "";
-        string strt = m_StrtArgs[0];
+        string startDat = "";
+        string endDat = "";
+        string mode = m_StrtArgs[0];
         SetList lst;
-        string r;
+        string msg;
 
         dt = BTools.getNowISODateTime();
 
-        r = "Autostart for " + strt;
-        m_Logger.write2Log(r);
-        txtMonitor.Text = r;
+        msg = "Autostart for " + mode;
+        m_Logger.write2Log(msg);
+        txtMonitor.Text = msg;
         // Arguments are the mode, then an optional start and an optional end of the timespan.
         // Given only a start, the end defaults to now. Given neither, both stay "", the same as
         // the unchecked timespan box in the GUI.
         if (m_StrtArgs.Length > 1)
         {
-          spt = m_StrtArgs[1];
+          startDat = m_StrtArgs[1];
           if (m_StrtArgs.Length > 2)
-            spd = m_StrtArgs[2];
+            endDat = m_StrtArgs[2];
           else
-            spd = BTools.getNowISODateTime();
-          r = "\r\nTimespan '" + spt + "' - '" + spd + "'";
-          m_Logger.write2Log(r);
-          txtMonitor.Text += r;
+            endDat = BTools.getNowISODateTime();
+          msg = "\r\nTimespan '" + startDat + "' - '" + endDat + "'";
+          m_Logger.write2Log(msg);
+          txtMonitor.Text += msg;
         }
 
         // Only an accepted mode clears error. Any other first argument leaves error true, which
         // shows the list of modes and keeps the window open.
-        if (0 == strt.CompareTo("AllCR"))
+        if (0 == mode.CompareTo("AllCR"))
         {
           error = false;
           lst = getOutFile("CR", ref dt);
-          getStat4CRs(lst, dt, true, spt, spd);
+          getStat4CRs(lst, dt, true, startDat, endDat);
         }
 
-        else if (0 == strt.CompareTo("ActCR"))
+        else if (0 == mode.CompareTo("ActCR"))
         {
           error = false;
           lst = getOutFile("ActCR", ref dt);
-          getStat4CRs(lst, dt, false, spt, spd);
+          getStat4CRs(lst, dt, false, startDat, endDat);
         }
 
-        else if (0 == strt.CompareTo("AllFix"))
+        else if (0 == mode.CompareTo("AllFix"))
         {
           error = false;
           lst = getOutFile("Fix", ref dt);
-          getStat4Fix(lst, dt, spt, spd);
+          getStat4Fix(lst, dt, startDat, endDat);
         }
 
-        else if (0 == strt.CompareTo("ActFix"))
+        else if (0 == mode.CompareTo("ActFix"))
         {
         }
 
-        else if (0 == strt.CompareTo("AllTR"))
+        else if (0 == mode.CompareTo("AllTR"))
         {
           error = false;
           lst = getOutFile("TR", ref dt);
-          getStat4TRs(lst, dt, true, spt, spd);
+          getStat4TRs(lst, dt, true, startDat, endDat);
         }
 
-        else if (0 == strt.CompareTo("ActTR"))
+        else if (0 == mode.CompareTo("ActTR"))
         {
           error = false;
           lst = getOutFile("ActTR", ref dt);
-          getStat4TRs(lst, dt, false, spt, spd);
+          getStat4TRs(lst, dt, false, startDat, endDat);
         }
 
-        else if (0 == strt.CompareTo("AllIss"))
+        else if (0 == mode.CompareTo("AllIss"))
         {
           error = false;
           lst = getOutFile("Iss", ref dt);
-          getStat4Iss(lst, dt, true, spt, spd);
+          getStat4Iss(lst, dt, true, startDat, endDat);
         }
 
-        else if (0 == strt.CompareTo("ActIss"))
+        else if (0 == mode.CompareTo("ActIss"))
         {
           error = false;
           lst = getOutFile("ActIss", ref dt);
-          getStat4Iss(lst, dt, false, spt, spd);
+          getStat4Iss(lst, dt, false, startDat, endDat);
         }
         if (error)
         {
-          txtMonitor.Text = "Autostart for '" + strt + "' is not supported.";
+          txtMonitor.Text = "Autostart for '" + mode + "' is not supported.";
           txtMonitor.Text += "\r\nSupported Modes: AllFix, AllTR, ActTR, AllCR, ActCR, AllIss, ActIss";
         }
         else
@@ -753,27 +753,27 @@ namespace QUARELOR.Stat
     }
     private string getTSEDat()
     {
-      DateTime dtnow;
+      DateTime dtEnd;
       string ret = "";
       // Returns "" when the timespan box is unchecked. getTSSDat must be called first so the
       // monitor reads "Timespan: 'start' - 'end'".
       if (chkWTimeSpan.Checked)
       {
         // the whole end day belongs to the span
-        dtnow = dtpEnd.Value.Date.AddDays(1).AddMinutes(-1);
-        ret = BTools.getISODateTime(dtnow);
+        dtEnd = dtpEnd.Value.Date.AddDays(1).AddMinutes(-1);
+        ret = BTools.getISODateTime(dtEnd);
         txtMonitor.Text += " - '" + ret + "'";
       }
       return ret;
     }
     private string getTSSDat()
     {
-      DateTime dtnow;
+      DateTime dtStart;
       string ret = "";
       if (chkWTimeSpan.Checked)
       {
-        dtnow = dtpStart.Value.Date;
-        ret = BTools.getISODateTime(dtnow);
+        dtStart = dtpStart.Value.Date;
+        ret = BTools.getISODateTime(dtStart);
         txtMonitor.Text += "\r\nTimespan: '" + ret + "'";
       }
       return ret;
@@ -1232,10 +1232,8 @@ namespace QUARELOR.Stat
       t_Dialog.DefaultExt = "txt";
       t_Dialog.Filter = "TXT (*.txt)|*.txt";
       t_Dialog.FilterIndex = 1;
-      string fileName = m_QNTools.clearFileName(p_FileName + "-Stats-" + p_DateTime.Replace(":", ""));
-      t_Dialog.FileName = fileName;
-      string initialDirectory = m_Presets.m_StatsPth;
-      t_Dialog.InitialDirectory = initialDirectory;
+      t_Dialog.FileName = m_QNTools.clearFileName(p_FileName + "-Stats-" + p_DateTime.Replace(":", ""));
+      t_Dialog.InitialDirectory = m_Presets.m_StatsPth;
       t_Dialog.RestoreDirectory = true;
       DialogResult t_Rslt = t_Dialog.ShowDialog();
       if (t_Rslt == DialogResult.OK)
