@@ -1580,7 +1580,7 @@ namespace RG.XMLDB {
       Rslt wRslt = new Rslt(true);
       int wA, wAttrNbr;
       
-      string wField, wValue, wAttrName, wAttrVal;
+      string wField, wAttrName, wAttrVal;
       XmlNodeType wNodeType;
       int wNType;
 
