@@ -75,8 +75,6 @@ namespace QUARELOR.Basics {
 			RsltXMLDoc				xDoc;
 			RsltString				rsltStr;
 
-			System.Globalization.RegionInfo regInfo				= System.Globalization.RegionInfo.CurrentRegion;
-
 			m_QNTools			= p_QNTools;
 			base.setOK();
 			m_QNphrase			= p_QNTools.m_QNphrase;
