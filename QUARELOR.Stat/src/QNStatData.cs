@@ -68,7 +68,7 @@ namespace QUARELOR.Stat
 		public Rslt getAttrFor(string p_UID)
 		{
 			Rslt rslt = new Rslt(true);
-			RsltString rsltString = new RsltString();
+			RsltString rsltString;
 			int colCnt = this.m_Attrs.m_ColNames.Length;
 			base.setOK();
 			string[] s_Attrs = new string[colCnt];
